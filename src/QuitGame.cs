@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// 创建时间：2017－5－3
+/// 功能：按下Esc退出游戏
+/// 修改记录：
+/// </summary>
+public class QuitGame : MonoBehaviour
+{
+    public GameObject GO_QuitUI_;   //退出界面引用
+
+    private static QuitGame instance_;
+
+    public static void Load()
+    {
+        if (!instance_)
+        {
+            GameObject go = new GameObject("QuitGame");
+            go.AddComponent<QuitGame>();
+            DontDestroyOnLoad(go);
+        }
+    }
+
+    void Update()
+    {
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            Time.timeScale = 0f;
+            GO_QuitUI_.SetActive(true);
+        }
+    }
+}

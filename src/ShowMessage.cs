@@ -1,0 +1,46 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ShowMessage : SqComponent
+{
+    public static ShowMessage instance_;
+
+    public UILabel mainLabel_;
+
+    public TweenAlpha animAlpha;
+    public TweenPosition animPosition;
+
+    // Use this for initialization
+    void Awake()
+    {
+        instance_ = this;
+    }
+
+    public static void CreateMsgUI(string textString)
+    {
+        if (instance_ == null)
+        {
+            ShowWindowUI(WindowsID.ShowMessageUI);
+        }
+
+        instance_.mainLabel_.text = textString;
+
+        instance_.replayTween();
+    }
+
+    public void replayTween()
+    {
+        animAlpha.ResetToBeginning();
+        animAlpha.PlayForward();
+
+        animPosition.ResetToBeginning();
+        animPosition.PlayForward();
+    }
+
+    IEnumerator CloseShowMessage()
+    {
+        yield return new WaitForSeconds(1f);
+        gameObject.SetActive(false);
+    }
+}
