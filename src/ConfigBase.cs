@@ -38,7 +38,7 @@ public class ConfigOperator
     /// <summary>
     /// Decodes UTF-8 JSON into T. Returns null for a null or empty buffer.
     /// </summary>
-    static T ToObject<T>(byte[] buffer) where T : ConfigBase
+    internal static T ToObject<T>(byte[] buffer) where T : ConfigBase
     {
         if (buffer != null && buffer.Length > 0)
         {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using com.obtevo;
 
 /// <summary>
 /// Main menu: coin display, menu buttons, and the slide tween into play.
@@ -74,7 +75,7 @@ public class GameFace : SqComponent
 
     public static void OpenGamefight()
     {
-        ShowWindowUI((int)UIWindow.Gamefight);
+        ShowWindowUI((int)UIWindow.GAMEUI);
     }
 
     /// <summary>
@@ -147,7 +148,7 @@ public class GameFace : SqComponent
     /// </summary>
     public void OnAboutClickEvent()
     {
-        ShowWindowUI((int)UIWindow.About);
+        ShowWindowUI((int)UIWindow.ABOUTUIS);
     }
 
     /// <summary>

@@ -29,13 +29,17 @@ public class Log : MonoBehaviour {
 	/// <summary>
 	/// 添加输出
 	/// </summary>
-	public static void AddText(string text) {}
+	public static void AddText(string text) {
+		if (instance_) instance_.content += text + "\n";
+	}
 	
 	
 	/// <summary>
 	/// 重新设置输出
 	/// </summary>
-	public static void SetText(string text) {}
+	public static void SetText(string text) {
+		if (instance_) instance_.content = text;
+	}
 	
 	private bool isShow = false;
 	

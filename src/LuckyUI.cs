@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using com.obtevo;
 
 /// <summary>
 /// Lucky-draw window. It holds today's spin count (Timer) and the price of the next paid spin
@@ -47,7 +48,7 @@ public class LuckyUI : SqComponent
     //打开转盘抽奖
     public static void OpenLuckyUI()
     {
-        LuckyUI.ShowWindowUI((int)WindowUI.Cano_Cano);
+        LuckyUI.ShowWindowUI((int)UIWindow.LUCKYUI);
         if (instance_ != null)
         {
             instance_.GetPlayerMsg();
@@ -126,7 +127,7 @@ public class LuckyUI : SqComponent
     {
         //返回游戏界面
         HideWindow();
-        LuckyUI.ShowWindowUI((int)WindowUI.GameFace);
+        LuckyUI.ShowWindowUI((int)UIWindow.GAEMCONTROL);
     }
 
 

@@ -42,7 +42,7 @@ public class ObstacleObj : MonoBehaviour
             Debug.Log("obr为空。。。。。。");
             return;
         }
-        Velocity_ = obr.Speed;
+        Velocity_ = (float)obr.Speed;
         // addlife raises the table's life value, for example 3 + 2 gives 5.
         ObsLife = obr.Life + addlife;
         ObsMoney = obr.Money;

@@ -21,6 +21,11 @@ public class QuitGame : MonoBehaviour
         }
     }
 
+    void Awake()
+    {
+        instance_ = this;
+    }
+
     void Update()
     {
         if (Input.GetKey(KeyCode.Escape))

@@ -1,6 +1,7 @@
 using LitJson;
 using System.Collections.Generic;
 using UnityEngine;
+using com.obtevo;
 
 /// <summary>
 /// 创建时间：2017-5-16
@@ -15,6 +16,7 @@ public class RankUI : SqComponent
     public GameObject rankParent_;      //父对象
     public UIGrid rankGrid_;            //grid组件引用
     public GameObject waitAnim_;        //等待动画
+    public string httpAddress_ = "http://203.0.113.10:9001/ranktest";   //排行榜服务器地址
 
 	void Start ()
     {
@@ -23,14 +25,13 @@ public class RankUI : SqComponent
         //向服务器请求数据
         HttpMsg.Create();
 
-        string httpAddress = "http://203.0.113.10:9001/ranktest";
-        HttpMsg.SendMsgByGet(httpAddress, GetJson);
+        HttpMsg.SendMsgByGet(httpAddress_, GetJson);
 	}
 
     //打开排行榜方法
     public static void OpenRankUI()
     {
-        ShowWindowUI(WindowsID.RankUI);
+        ShowWindowUI(UIWindow.RANKUI);
     }
 
     //得到数据后解析Json字段并生成对象
@@ -88,6 +89,6 @@ public class RankUI : SqComponent
     public void OnReture()
     {
         HideWindow();
-        ShowWindowUI(WindowsID.SetGameUI);
+        ShowWindowUI(UIWindow.GAEMCONTROL);
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using com.obtevo;
 
 /// <summary>
 /// 创建时间：2017-5-3
@@ -40,7 +41,7 @@ public class SetUI : SqComponent
     //打开菜单栏
     public static void OpenSetUI()
     {
-        ShowWindowUI(WindowsID.SetUI);
+        ShowWindowUI(UIWindow.SETUI);
     }
 
     //背景音乐：单击事件
@@ -84,6 +85,6 @@ public class SetUI : SqComponent
     public void OnReture()
     {
         HideWindow();
-        ShowWindowUI(WindowsID.SetGameUI);
+        ShowWindowUI(UIWindow.GAEMCONTROL);
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using com.obtevo;
 
 public class ShowMessage : SqComponent
 {
@@ -21,7 +22,7 @@ public class ShowMessage : SqComponent
     {
         if (instance_ == null)
         {
-            ShowWindowUI(WindowsID.ShowMessageUI);
+            ShowWindowUI(UIWindow.SHOWMESSAGE);
         }
 
         instance_.mainLabel_.text = textString;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using com.obtevo;
 
 /// <summary>
 /// Shop window singleton: Awake splits the shop list into goods and coin packs, fills the player
@@ -62,7 +63,7 @@ public class StoreUI : SqComponent {
 	
 	public static void OpenStoreUI()
 	{
-		ShowWindowUI(GameFace.UIType.TingZhiXinDao);
+		ShowWindowUI(UIWindow.STOREUI);
 		instance_.GetPlayerMsg();
 		
 		Debug.Log("显示金币");
@@ -264,6 +265,6 @@ public class StoreUI : SqComponent {
 	public void OnReture()
 	{
 		HideWindow();
-		ShowWindowUI(GameFace.UIType.MainFace);
+		ShowWindowUI(UIWindow.GAEMCONTROL);
 	}
 }

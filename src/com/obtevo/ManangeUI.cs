@@ -86,7 +86,7 @@ namespace com.obtevo
 	/// <summary>
 	/// UIWindow的属性.
 	/// </summary>
-	[AttributeUsage (AttributeTargets.Class)]
+	[AttributeUsage (AttributeTargets.Field)]
 	public class UIWindowAttribute : Attribute
 	{
 		/// <summary>
