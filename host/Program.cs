@@ -20,16 +20,9 @@ namespace Host
             {
                 if (args[i] == "--save") save = args[i + 1];
                 else if (args[i] == "--rank") rank = args[i + 1];
+                else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[i + 1]));
             }
-            Directory.CreateDirectory(save);
-            Application.persistentDataPath = Path.GetFullPath(save);
-            Scene.Build(FindRoot(), rank);
-
-            for (int i = 0; i < 500 && GameFace.instance_ == null; i++)
-            {
-                Engine.Step();
-            }
-            Engine.Step();
+            Boot(save, rank);
             Console.WriteLine("== ready == " + Help);
             Show();
 
@@ -37,13 +30,29 @@ namespace Host
             while (!Application.quitRequested && (line = Console.ReadLine()) != null)
             {
                 Console.WriteLine("> " + line);
-                if (!Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)))
+                if (!Run(line))
                 {
                     break;
                 }
             }
             Console.WriteLine("== quit ==");
             return 0;
+        }
+
+        /// <summary>
+        /// Builds the scene with its saves in the given folder and steps until the main menu has
+        /// started.
+        /// </summary>
+        public static void Boot(string save, string rank)
+        {
+            Directory.CreateDirectory(save);
+            Application.persistentDataPath = Path.GetFullPath(save);
+            Scene.Build(FindRoot(), rank);
+            for (int i = 0; i < 500 && GameFace.instance_ == null; i++)
+            {
+                Engine.Step();
+            }
+            Engine.Step();
         }
 
         /// <summary>
@@ -59,8 +68,12 @@ namespace Host
             return dir == null ? Directory.GetCurrentDirectory() : dir.FullName;
         }
 
-        static bool Run(string[] cmd)
+        /// <summary>
+        /// Runs one typed command; false for quit.
+        /// </summary>
+        public static bool Run(string line)
         {
+            string[] cmd = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (cmd.Length == 0)
             {
                 return true;
@@ -147,7 +160,7 @@ namespace Host
             return Engine.Objects.Where(go => go.activeInHierarchy && OnScreen(go));
         }
 
-        static GameObject Find(string name, int n)
+        public static GameObject Find(string name, int n = 1)
         {
             return Visible().Where(go => go.name == name).Skip(n - 1).FirstOrDefault();
         }
@@ -155,7 +168,7 @@ namespace Host
         /// <summary>
         /// Prints the texts of the labels now visible, window by window, and what can be clicked.
         /// </summary>
-        static void Show()
+        public static void Show()
         {
             foreach (IGrouping<string, GameObject> window in Visible().GroupBy(go => go.transform.root.name))
             {

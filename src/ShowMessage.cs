@@ -20,7 +20,8 @@ public class ShowMessage : SqComponent
 
     public static void CreateMsgUI(string textString)
     {
-        if (instance_ == null)
+        // A window opened since hides the message, so it is shown again.
+        if (instance_ == null || !instance_.gameObject.activeInHierarchy)
         {
             ShowWindowUI(UIWindow.SHOWMESSAGE);
         }
@@ -37,6 +38,9 @@ public class ShowMessage : SqComponent
 
         animPosition.ResetToBeginning();
         animPosition.PlayForward();
+
+        StopCoroutine("CloseShowMessage");
+        StartCoroutine("CloseShowMessage");
     }
 
     IEnumerator CloseShowMessage()

@@ -196,7 +196,8 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 
-    // File paths and file:// URLs are read at once; http(s) URLs are fetched in the background.
+    // File paths and file:// URLs are read at once; http(s) URLs are fetched at once too (the host
+    // steps frames faster than real time, so a background fetch would not be there when awaited).
     public class WWW
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
@@ -210,7 +211,7 @@ namespace UnityEngine
         {
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
-                Task.Run(() => Fetch(url, form));
+                Fetch(url, form).Wait();
                 return;
             }
             string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
