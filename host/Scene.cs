@@ -325,18 +325,8 @@ namespace Host
             Button("Return", root, store, "OnReture", 400, 250);
             Button("Return", root, store, "OnReturnGameFace", 400, 250);
 
-            GoodControl good = Node("GoodCard", store.good_parent_, 0, 0).AddComponent<GoodControl>();
-            Collider(good.gameObject, 180, 240).gameObject.layer = UILayer;
-            good.storeInfo_ = store;
-            Fill(good);
-            good.gameObject.SetActive(false);
-            store.goodControl_ = good;
-            CoinsControl coin = Node("CoinCard", store.coin_parent_, 0, 0).AddComponent<CoinsControl>();
-            Collider(coin.gameObject, 180, 240).gameObject.layer = UILayer;
-            coin.storeInfo_ = store;
-            Fill(coin);
-            coin.gameObject.SetActive(false);
-            store.coinControl_ = coin;
+            store.goodControl_ = Card<GoodControl>("GoodCard", store.good_parent_, store);
+            store.coinControl_ = Card<CoinsControl>("CoinCard", store.coin_parent_, store);
 
             // 购买确认框，Start 时自己隐藏
             GameObject confirm = Node("ConfirmBox", root, 0, 0);
@@ -346,6 +336,19 @@ namespace Host
             Fill(box);
             Fill(store);
             return root;
+        }
+
+        /// <summary>
+        /// A store card template: clicked on itself (its own OnClick), pointing back at the store.
+        /// </summary>
+        static T Card<T>(string name, GameObject parent, StoreUI store) where T : MonoBehaviour
+        {
+            T card = Node(name, parent, 0, 0).AddComponent<T>();
+            Collider(card.gameObject, 180, 240).gameObject.layer = UILayer;
+            typeof(T).GetField("storeInfo_").SetValue(card, store);
+            Fill(card);
+            card.gameObject.SetActive(false);
+            return card;
         }
 
         static GameObject Lucky()

@@ -254,6 +254,10 @@ public class RuleTests
         PropRewardReference reward = Global.propreward.GetReference(1);
         Assert.Equal(10 + reward.PropCount, MainPlayer.It.GetPropCount(reward.ProID));
         Assert.Equal(reward.PropCount, MainPlayer.It.Combo_Reward[reward.ProID]);
+        Assert.True(Driver.Visible("ComboReward(Clone)"));
+        Driver.Do("wait 3");
+        Assert.False(Driver.Visible("ComboReward(Clone)"));
+        Assert.Equal("X" + MainPlayer.It.GetPropCount(1), Driver.Text("shibiaoqiangLabel"));
 
         for (int i = 0; i < 200 && !Driver.Log.ToString().Contains("combos: shutdown"); i++)
         {

@@ -157,7 +157,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
 
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         public byte[] bytes { get { return data; } }
@@ -176,7 +175,6 @@ namespace UnityEngine
         public bool isPlaying { get { return playing && enabled; } }
         public void Play() { playing = enabled && clip != null; }
         public void Pause() { playing = false; }
-        public void Stop() { playing = false; }
 
         internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
         {
@@ -193,7 +191,6 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 
     // File paths and file:// URLs are read at once; http(s) URLs are fetched at once too (the host

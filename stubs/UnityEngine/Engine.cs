@@ -83,14 +83,6 @@ namespace UnityEngine
             g.isDestroyed = true;
         }
 
-        public static void SendToAll(string methodName, object arg)
-        {
-            foreach (GameObject g in Objects)
-                if (g.activeInHierarchy)
-                    foreach (Component c in g.components.ToArray())
-                        if (c is MonoBehaviour mb && mb.awoken && !mb.isDestroyed) Send(mb, methodName, arg);
-        }
-
         static List<MonoBehaviour> ActiveBehaviours()
         {
             var list = new List<MonoBehaviour>();
@@ -413,7 +405,6 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("", message); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
     }
 

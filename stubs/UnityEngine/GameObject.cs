@@ -76,36 +76,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in components)
-                if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            Collect(this, includeInactive, list);
-            return list.ToArray();
-        }
-
-        static void Collect<T>(GameObject g, bool includeInactive, List<T> list)
-        {
-            if (!includeInactive && !g.activeInHierarchy) return;
-            foreach (Component c in g.components)
-                if (c is T t) list.Add(t);
-            foreach (Transform child in g.transformValue.children)
-                Collect(child.go, includeInactive, list);
-        }
-
         // Calls the method on every MonoBehaviour of this object, active or not; a missing method is ignored.
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
