@@ -26,6 +26,7 @@ public class JobTests : IClassFixture<RankServer>
         Assert.Equal(new[] { "1000", "1", "0", "0", "0", "0", "1", "" }, LoadTextInMobile.LoadFile("AcountData.txt").Cast<string>());
         Assert.Equal(new[] { "1,10", "2,10", "3,10" }, LoadTextInMobile.LoadFile("PropData.txt").Cast<string>());
         Assert.Equal(8, Global.equip.Count());
+        Assert.Equal(Global.propreward.Count(), MainPlayer.It.ComboToID.Count);
     }
 
     [Fact]

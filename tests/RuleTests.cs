@@ -161,6 +161,7 @@ public class RuleTests
             Driver.Do("click Spin");
             Assert.Equal(money - prices[spins - 1], MainPlayer.It.PlayerMoney);
             Driver.Do("wait 4.5");
+            Assert.Matches("^(恭喜你抽中|抱歉，没有抽中)", Driver.Text("mainLabel"));
         }
         Assert.Equal(Def.LukcyDayTimer, MainPlayer.It.TodayTimer);
         Assert.False(Host.Program.Find("Spin").GetComponent<UIButton>().isEnabled);
