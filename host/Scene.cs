@@ -283,9 +283,9 @@ namespace Host
             duck.SprDuck_ = body.AddComponent<UISprite>();
             duck.Spriteanim_ = body.AddComponent<UISpriteAnimation>();
             typeof(T).GetField("Duck_").SetValue(duck, body.transform);
-            if (duck is IronDuck)
+            if (duck is IronDuck iron)
             {
-                ((IronDuck)(DuckObj)duck).VertigoAnim = duck.Spriteanim_;
+                iron.VertigoAnim = duck.Spriteanim_;
             }
             duck.SprBoom_ = Node("Boom", duck.gameObject, 0, 0);
             duck.PlayAnim_ = Anim("BoomAnim", duck.SprBoom_);
