@@ -84,6 +84,8 @@ namespace Host
                     GameObject go = Find(cmd[1], cmd.Length > 2 ? int.Parse(cmd[2]) : 1);
                     if (go == null)
                         Console.WriteLine("no visible object named " + cmd[1]);
+                    else if (Covered(go))
+                        Console.WriteLine(cmd[1] + " is covered");
                     else if (!UICamera.Click(go))
                         Console.WriteLine(cmd[1] + " is disabled");
                     Engine.Step();
@@ -155,6 +157,17 @@ namespace Host
             return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
         }
 
+        /// <summary>
+        /// True when a UI collider nearer the camera lies over the object, as the menu's backdrop
+        /// over the play area.
+        /// </summary>
+        static bool Covered(GameObject go)
+        {
+            Ray ray = UICamera.currentCamera.ScreenPointToRay(UICamera.currentCamera.WorldToScreenPoint(go.transform.position));
+            RaycastHit hit;
+            return Physics.Raycast(ray, out hit, 100, 1 << Scene.UILayer) && hit.collider.transform.position.z < go.transform.position.z;
+        }
+
         static IEnumerable<GameObject> Visible()
         {
             return Engine.Objects.Where(go => go.activeInHierarchy && OnScreen(go));
@@ -170,7 +183,7 @@ namespace Host
         /// </summary>
         public static void Show()
         {
-            foreach (IGrouping<string, GameObject> window in Visible().GroupBy(go => go.transform.root.name))
+            foreach (IGrouping<string, GameObject> window in Visible().Where(go => !Covered(go)).GroupBy(go => go.transform.root.name))
             {
                 List<string> parts = new List<string>();
                 foreach (GameObject go in window)

@@ -127,6 +127,7 @@ namespace Host
 
             // 游戏区
             GameObject play = Node("Play", root, 0, 0);
+            play.transform.localPosition = new Vector3(0, 0, 2);   // behind the menu's backdrop
             GameUI gameUI = play.AddComponent<GameUI>();
             GameObject coinIcon = Node("CoinIcon", play, -400, 290);
             TweenScale coinPulse = Tween<TweenScale>(coinIcon);
@@ -254,12 +255,13 @@ namespace Host
             string[] buttons = { "Store", "Rank", "Set", "Lucky", "Share", "Help", "More", "About", "Exit" };
             for (int i = 0; i < buttons.Length; i++)
             {
-                Button(buttons[i], menu, gameFace, "On" + buttons[i] + "ClickEvent", -400 + 100 * i, -250);
+                Button(buttons[i], menu, gameFace, "On" + buttons[i] + "ClickEvent", -400 + 100 * i, -240);
             }
             gameFace.gameUI = gameUI;
 
             // 结算
             GameObject settle = Node("Settle", root, 0, 0);
+            settle.transform.localPosition = new Vector3(0, 0, 2);
             SettleAccounts accounts = settle.AddComponent<SettleAccounts>();
             accounts.comboLabel_ = new UILabel[] { Label("ComboShibiaoqiang", settle, ""), Label("ComboHuixuanbiao", settle, ""), Label("ComboShirenhua", settle, "") };
             Fill(accounts);

@@ -94,6 +94,7 @@ public class GoodControl : MonoBehaviour
                 StartCoroutine(CompleteFailRemind());
             }
         }
+        storeInfo_.GetPlayerMsg();
     }
 
     IEnumerator CompleteRemind()

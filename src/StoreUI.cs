@@ -181,7 +181,7 @@ public class StoreUI : SqComponent {
 	
 		//得到主角扣数据
 		MainWeaponLevel_ = MainPlayer.It.MainWeaponLevel;
-		// Labels are only refreshed when this is called, so call it again after buying.
+		// Labels are refreshed when this is called: on open and after each purchase.
 		coin_label_.text = MainPlayer.It.PlayerMoney + "";
 		futou_label_.text = "Lv " + MainPlayer.It.MainWeaponLevel;
 		shibiaoqiang_label_.text = "X" + MainPlayer.It.GetPropCount (1);

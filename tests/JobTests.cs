@@ -64,6 +64,8 @@ public class JobTests : IClassFixture<RankServer>
         Assert.Equal(700, MainPlayer.It.PlayerMoney);
         Assert.Equal(15, MainPlayer.It.GetPropCount(1));
         Assert.Equal("您已成功购买石镖枪 x5！", Driver.Text("mainLabel"));
+        Assert.Equal("700", Driver.Text("coin_label"));
+        Assert.Equal("X15", Driver.Text("shibiaoqiang_label"));
 
         Driver.Do("click CoinsTab", "click CoinCard(Clone) 1");
         Assert.Equal("您即将购买金币", Driver.Text("contentoneLabel"));
