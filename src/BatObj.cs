@@ -128,6 +128,7 @@ public class BatObj : ObstacleObj
         if (x1 > 1f)
         {
             x1 = 1f;
+            y1 = 1f;
         }
         transform.localScale = new Vector3(x1, y1, 1);
     }
@@ -206,7 +207,7 @@ public class BatObj : ObstacleObj
         {
             if (Bat_.localRotation.y > 0.9)
             {
-                Bat_.localRotation = new Quaternion(0, 0, 0, 0);
+                Bat_.localRotation = Quaternion.identity;
             }
         }
     }

@@ -53,9 +53,8 @@ public class BulletObj : MonoBehaviour {
 
 	void IsOutSide()
 	{
-		// X is only checked on the right edge; the lower bound uses world position while the
-		// others use local.
-		if(this.transform.localPosition.x>1200||this.transform.localPosition.y>640||this.transform.position.y<-640)
+		// X is only checked on the right edge.
+		if(this.transform.localPosition.x>1200||this.transform.localPosition.y>640||this.transform.localPosition.y<-640)
 		{
 			Destroy(this.gameObject);
 		}

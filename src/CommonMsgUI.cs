@@ -53,8 +53,8 @@ public class CommonMsgUI : SqComponent
 	}
 	
 	/// <summary>
-	/// This overload never touches contentwoLabel_ or callback_, so both keep the values from any
-	/// earlier call.
+	/// This overload never touches contentwoLabel_, which keeps its text from any earlier call; it
+	/// clears callback_, so OK only closes the notice.
 	/// </summary>
 	public static void CreateMsgUI(string  content)
 	{
@@ -64,6 +64,7 @@ public class CommonMsgUI : SqComponent
 		}
 		instance_.ShowMsgChild(true);
 		instance_.contentoneLabel_.text =content;
+		instance_.callback_ = null;
 	}
 	
 	public void 	OnOkBtEvent()

@@ -26,12 +26,10 @@ public class HttpMsg
     {
         if (instance_ != null)
         {
-            // The callback is set after the coroutine starts, which works only because the request
-            // yields before reading call_.
-            SqCoroutineExe.Execute(instance_.SendRequestByPost(url, form));
+            // Each request keeps the callback it was sent with, so a later request does not take
+            // the answer of one still waiting.
+            SqCoroutineExe.Execute(instance_.SendRequestByPost(url, form, call));
         }
-        // Only one callback is held, so a second request replaces the callback of one still
-        // waiting.
         instance_.call_ = null;
         if (call != null)
         {
@@ -39,7 +37,7 @@ public class HttpMsg
         }
     }
 
-    IEnumerator SendRequestByPost(string url, WWWForm form)
+    IEnumerator SendRequestByPost(string url, WWWForm form, CallBack call)
     {
         Debug.Log(url);
         WWW data = new WWW(url, form);
@@ -47,10 +45,10 @@ public class HttpMsg
         //返回值到宏观处理
         if (data != null)
         {
-            if (call_ != null)
+            if (call != null)
             {
                 // Receives the response text, which may be empty when the request failed.
-                call_(data.text);
+                call(data.text);
             }
             else
             {
@@ -68,7 +66,7 @@ public class HttpMsg
     {
         if (instance_ != null)
         {
-            SqCoroutineExe.Execute(instance_.SendRequestByGet(url));
+            SqCoroutineExe.Execute(instance_.SendRequestByGet(url, call));
         }
         instance_.call_ = null;
         if (call != null)
@@ -76,15 +74,15 @@ public class HttpMsg
             instance_.call_ = call;
         }
     }
-    IEnumerator SendRequestByGet(string url)
+    IEnumerator SendRequestByGet(string url, CallBack call)
     {
         WWW data = new WWW(url);
         yield return data;
         if (data != null)
         {
-            if (call_ != null)
+            if (call != null)
             {
-                call_(data.text);
+                call(data.text);
             }
             else
             {

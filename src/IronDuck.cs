@@ -87,6 +87,7 @@ public class IronDuck : DuckObj
     {
         isOnVertigo = false;
         isVertigo = false;
+        ChangeAnim();
         N_CurIndex_ = 0;
         N_NextIndex_ = 1;
         NowDirection_ = new Vector3(-1.0f, 0.0f, 0.0f);
@@ -150,7 +151,7 @@ public class IronDuck : DuckObj
         // of snapping; at angle 90, deltaTime 0.02 and speed 1 that is 3.6 degrees per step.
         NowDirection_ = Quaternion.Euler(0.0f, 0.0f, angle * Time.deltaTime * 2 * F_FlySpeed_) * NowDirection_;
         base.transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
-        // Flips the sprite by swapping the whole rotation between 180 degrees about Y and zero,
+        // Flips the sprite by swapping the whole rotation between 180 degrees about Y and identity,
         // only when the facing is wrong.
         if (NowDirection_.x > 0)
         {
@@ -164,7 +165,7 @@ public class IronDuck : DuckObj
             {
                 if (Duck_.localRotation.y > 0.9)
                 {
-                    Duck_.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+                    Duck_.localRotation = Quaternion.identity;
                 }
             }
     }

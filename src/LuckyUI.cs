@@ -86,6 +86,7 @@ public class LuckyUI : SqComponent
             FreeSwitch = true;
             Timer = 0;
             MainPlayer.It.ResetLuckyTimer();
+            luckyButton.isEnabled = true;
         }
         else
         {

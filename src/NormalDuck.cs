@@ -128,7 +128,7 @@ public class NormalDuck : DuckObj
         {
             if (Duck_.localRotation.y >0.9)
             {
-                Duck_.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+                Duck_.localRotation = Quaternion.identity;
             }
         }
     }

@@ -42,8 +42,7 @@ public class ObstacleReferenceManager:ConfigManager<ObstacleReference>
             Debug.Log("data == " + wwwDate.data);
             ObstacleReferenceManager cf = ToObject<T>(wwwDate.bytes) as ObstacleReferenceManager;
             this.data = cf.data;
-            // Calling ToString on null data throws here, ahead of the null check that follows.
-            Debug.Log("sdfsdfsdf" + cf.data.ToString());
+            Debug.Log("sdfsdfsdf" + cf.data);
             if (cf.data == null)
             {
                 Debug.Log("Loading null shop data");

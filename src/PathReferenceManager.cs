@@ -42,8 +42,7 @@ public class PathReferenceManager:ConfigManager<PathReference>
             Debug.Log("data == " + wwwDate.data);
             PathReferenceManager cf = ToObject<T>(wwwDate.bytes) as PathReferenceManager;
             this.data = cf.data;
-            // This line throws on null data before the null test below can run.
-            Debug.Log("sdfsdfsdf" + cf.data.ToString());
+            Debug.Log("sdfsdfsdf" + cf.data);
             if (cf.data == null)
             {
                 Debug.Log("Loading null shop data");

@@ -28,7 +28,8 @@ public class QuitGame : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        // A QuitGame made by Load has no quit UI to show, so Escape leaves time running there.
+        if (Input.GetKey(KeyCode.Escape) && GO_QuitUI_)
         {
             Time.timeScale = 0f;
             GO_QuitUI_.SetActive(true);

@@ -47,8 +47,7 @@ public class ShopReferenceManager:ConfigManager<ShopReference>
             
             ShopReferenceManager cf = ToObject<T>(wwwDate.bytes) as ShopReferenceManager;
             this.data = cf.data;
-            // If data is null this throws before the check below runs.
-            Debug.Log("sdfsdfsdf" + cf.data.ToString());
+            Debug.Log("sdfsdfsdf" + cf.data);
             if (cf.data == null)
             {
                 Debug.Log("Loading null shop data");

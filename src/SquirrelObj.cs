@@ -137,7 +137,7 @@ public class SquirrelObj : ObstacleObj
 
             count_++;
 
-            SqCoroutineExe.Execute(WaitCreate(Gravity_[count_ - 1]));
+            StartCoroutine(WaitCreate(Gravity_[count_ - 1]));
 
             if (count_ >= 5)
             {

@@ -149,7 +149,7 @@ public class StoreUI : SqComponent {
 			// card exists.
 			MainGood_.InitGoodInfo ("斧头 Lv Up", goodArr [MainPlayer.It.MainWeaponLevel-1].Price, goodArr [MainPlayer.It.MainWeaponLevel-1].Describe, goodArr [MainPlayer.It.MainWeaponLevel-1].Content, "wuqitubiao_01", 1, 1);
 		} else if (MainGood_ != null) {
-			Destroy (MainGood_);	
+			Destroy (MainGood_.gameObject);	
 		}
 	}
 	

@@ -18,14 +18,13 @@ public class Tongqiang : WeaponProp {
 
 	void Move()
 	{
-		// Fall speed grows over time; the drop per step is 4.9 * t * t, taken from the current
-		// height.
+		// Fall speed grows over time; the drop is 4.9 * t * t, taken from the starting height.
 		time_ += Time.deltaTime;
 		
 		float x = this.transform.localPosition.x + hVelocity_ * Time.deltaTime;
 		Distance_ =  4.9f * time_ * time_;							
 		
-		float y = this.transform.localPosition.y - Distance_;
+		float y = PosY - Distance_;
 		
 		this.transform.localPosition = new Vector3 (x, y, 0);
 		// Removed once it falls below y 0.

@@ -72,6 +72,9 @@ public class JobTests : IClassFixture<RankServer>
         Driver.Do("click MsgOK");
         Assert.Equal(700, MainPlayer.It.PlayerMoney);
         Assert.Contains("HandleOnBillingFinishEvent falseTOOL1", Driver.Log.ToString());
+        Host.Program.Find("CoinCard(Clone)").SendMessage("PayCall", "支付取消");
+        Driver.Do("click MsgOK");
+        Assert.Single(Driver.Log.ToString().Split("BuyProduct TOOL1").Skip(1));
 
         EgameAndroid.Instance.FinishBilling(true, "TOOL1");
         Assert.Equal(2700, MainPlayer.It.PlayerMoney);
@@ -165,10 +168,12 @@ public class JobTests : IClassFixture<RankServer>
         Assert.Equal(new[] { "a", null, "", "中" }, PlatformUtils.ParseParamString(PlatformUtils.CreateParamString("a", null, "", "中")));
 
         new ConfigOperator().LoadConfigManager<BubbleReferenceManager>(Application.streamingAssetsPath + "/Bubble.json");
-        string got = null;
-        HttpMsg.SendMsgByGet(server_.Url, json => got = json);
+        string first = null, got = null;
+        HttpMsg.SendMsgByGet(server_.Url, json => first = json);
+        HttpMsg.SendMsgByGet(server_.Url, json => got = got == null ? json : "twice");
         Driver.Do("wait 0.1");
         Assert.Contains("data == {", Driver.Log.ToString());
+        Assert.Contains("\"playerArr\"", first);
         Assert.Contains("\"playerArr\"", got);
 
         Log.SetText("x");

@@ -195,6 +195,12 @@ public class RuleTests
         Assert.Equal(2, MainPlayer.It.MainWeaponLevel);
         Assert.Equal(1000 - Global.shop.GetReference(1).Price, MainPlayer.It.PlayerMoney);
         Assert.Equal(Global.shop.GetReference(2).Price.ToString(), Driver.Text("ItemPrice"));
+
+        MainPlayer.It.SetMainWeapon(Def.MaxMainWeaponLevel - 1);
+        MainPlayer.It.AddMoney(1000);
+        Driver.Do("click GoodCard(Clone) 1", "click ConfirmOK", "wait 0.2");
+        Assert.Equal(Def.MaxMainWeaponLevel, MainPlayer.It.MainWeaponLevel);
+        Assert.Equal("石镖枪 x5", Driver.Text("ItemLable"));
     }
 
     [Fact]
