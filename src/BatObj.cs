@@ -30,12 +30,12 @@ public class BatObj : ObstacleObj
         N_NextIndex_ = 1;
         IsOver_ = false;
         // Each row is one waypoint as x, y in local coordinates; the first row is the start point.
-        float[,] F_PathMsgID_ = new float[,] { { 600f, 240f }, { 337f, 368f }, { 219f, 600f }, { 113f, 400f },
+        float[,] F_Flypath_ = new float[,] { { 600f, 240f }, { 337f, 368f }, { 219f, 600f }, { 113f, 400f },
         { -138f, 340f } };
         waypoint_ = new List<WayPoint>();
-        CreateOnePath(F_PathMsgID_);
+        CreateOnePath(F_Flypath_);
         Debug.Log("way count:" + waypoint_.Count);
-        transform.localPosition = new Vector3(F_PathMsgID_[0, 0], F_PathMsgID_[0, 1], 0);
+        transform.localPosition = new Vector3(F_Flypath_[0, 0], F_Flypath_[0, 1], 0);
 
 
         Velocity_ = 0.5f;
@@ -110,11 +110,11 @@ public class BatObj : ObstacleObj
     {
         // Length counts every element of a 2-D array, so dividing by 2 gives the row count, which
         // is 5 here.
-        for (int II = 0; II < F_Flypath_.Length / 2; II++)
+        for (int i = 0; i < F_Flypath_.Length / 2; i++)
         {
             WayPoint s_Temp;
-            s_Temp.x = F_Flypath_[II, 0];
-            s_Temp.y = F_Flypath_[II, 1];
+            s_Temp.x = F_Flypath_[i, 0];
+            s_Temp.y = F_Flypath_[i, 1];
             waypoint_.Add(s_Temp);
         }
     }
@@ -140,12 +140,6 @@ public class BatObj : ObstacleObj
         {
             return;
         }
-        Vector3 pos = new Vector3(waypoint_[N_NextIndex_].x, waypoint_[N_NextIndex_].y, 0);
-        float fDx = waypoint_[N_NextIndex_].x - waypoint_[N_CurIndex_].x;
-        float fDy = waypoint_[N_NextIndex_].y - waypoint_[N_CurIndex_].y;
-        Vector3 Duck_Direction3 = new Vector3(fDx, fDy, 0);
-        // Fly does not apply these values; the movement comes from DuckRotate.
-        Vector3 result = Vector3.Lerp(transform.localPosition, pos, Velocity_);
         DuckRotate();
         ChangePath();
     }

@@ -44,7 +44,6 @@ public class DuckManager : MonoBehaviour
 
 	public void CreateNDuck(int id,float scarevalue,float velo=1)
 	{
-		Vector3 CreatePos = new Vector3(960,-10,0);
         CreateDuck(id,scarevalue,velo);
 
 	}

@@ -102,15 +102,6 @@ public class IronDuck : DuckObj
         // Paths of three points or fewer never move the duck, so it also never counts as escaped.
         if (waypoint_.Count > 3)
         {
-            Vector3 tempNext = new Vector3(waypoint_[N_NextIndex_].x, waypoint_[N_NextIndex_].y, 0.0f);
-            float xNext = waypoint_[N_NextIndex_].x - waypoint_[N_CurIndex_].x;
-            float yNext = waypoint_[N_NextIndex_].y - waypoint_[N_CurIndex_].y;
-
-            Vector3 dir = new Vector3(xNext, yNext, 0.0f);
-
-            Vector3 next = Vector3.Lerp(transform.localPosition, tempNext, F_FlySpeed_);
-
-            // DuckRotate does all the moving; tempNext, dir and next are computed but not used.
             DuckRotate();
             ChangePath();
         }
@@ -121,13 +112,11 @@ public class IronDuck : DuckObj
     /// </summary>
     private void ChangePath()
     {
-        float x1 = base.transform.localPosition.x - waypoint_[N_NextIndex_].x;
-        float y1 = base.transform.localPosition.y - waypoint_[N_NextIndex_].y;
+        float x1 = transform.localPosition.x - waypoint_[N_NextIndex_].x;
+        float y1 = transform.localPosition.y - waypoint_[N_NextIndex_].y;
         float SqDistance = x1 * x1 + y1 * y1;
-        // The speed-based radius is overwritten, so a waypoint counts as reached within 100 local
-        // units (squared 10000).
-        float NewSqRadius = F_FlySpeed_ * 320f * F_FlySpeed_ * 320f;
-        NewSqRadius = 100 * 100;
+        // A waypoint counts as reached within 100 local units (squared 10000).
+        float NewSqRadius = 100 * 100;
         if (SqDistance <= NewSqRadius)
         {
             N_CurIndex_++;
@@ -141,8 +130,8 @@ public class IronDuck : DuckObj
     //鸭子旋转
     private void DuckRotate()
     {
-        float xNextRota = waypoint_[N_NextIndex_].x - base.transform.localPosition.x;
-        float yNextRota = waypoint_[N_NextIndex_].y - base.transform.localPosition.y;
+        float xNextRota = waypoint_[N_NextIndex_].x - transform.localPosition.x;
+        float yNextRota = waypoint_[N_NextIndex_].y - transform.localPosition.y;
 
         Vector3 next = new Vector3(xNextRota, yNextRota, 0.0f);
         float angle = this.RotateAngle(NowDirection_, next);
@@ -150,7 +139,7 @@ public class IronDuck : DuckObj
         // Turns the heading a fraction of the signed angle each step, so the path curves instead
         // of snapping; at angle 90, deltaTime 0.02 and speed 1 that is 3.6 degrees per step.
         NowDirection_ = Quaternion.Euler(0.0f, 0.0f, angle * Time.deltaTime * 2 * F_FlySpeed_) * NowDirection_;
-        base.transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
+        transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
         // Flips the sprite by swapping the whole rotation between 180 degrees about Y and identity,
         // only when the facing is wrong.
         if (NowDirection_.x > 0)

@@ -69,15 +69,6 @@ public class NormalDuck : DuckObj
         // Paths of three points or fewer leave the duck still and never end it.
         if (waypoint_.Count > 3)
         {
-            Vector3 tempNext = new Vector3(waypoint_[N_NextIndex_].x, waypoint_[N_NextIndex_].y, 0.0f);
-            float xNext = waypoint_[N_NextIndex_].x - waypoint_[N_CurIndex_].x;
-            float yNext = waypoint_[N_NextIndex_].y - waypoint_[N_CurIndex_].y;
-            
-            Vector3 dir = new Vector3(xNext, yNext, 0.0f);
-
-            Vector3 next = Vector3.Lerp(transform.localPosition, tempNext, F_FlySpeed_);
-
-            // Only DuckRotate moves the duck; the values above are unused.
             DuckRotate();
             ChangePath();
         }
@@ -88,12 +79,10 @@ public class NormalDuck : DuckObj
     /// </summary>
     private void ChangePath()
     {
-        float x1 = base.transform.localPosition.x - waypoint_[N_NextIndex_].x;
-        float y1 = base.transform.localPosition.y - waypoint_[N_NextIndex_].y;
+        float x1 = transform.localPosition.x - waypoint_[N_NextIndex_].x;
+        float y1 = transform.localPosition.y - waypoint_[N_NextIndex_].y;
         float SqDistance = x1 * x1 + y1 * y1;
-        float NewSqRadius = F_FlySpeed_ * 320f * F_FlySpeed_ * 320f;
-        // The fixed 100-unit reach radius replaces the speed-based one.
-        NewSqRadius = 100 * 100;
+        float NewSqRadius = 100 * 100;
         if (SqDistance <= NewSqRadius)
         {
             N_CurIndex_++;
@@ -107,15 +96,15 @@ public class NormalDuck : DuckObj
     //鸭子旋转
     private void DuckRotate()
     {
-        float xNextRota = waypoint_[N_NextIndex_].x - base.transform.localPosition.x;
-        float yNextRota = waypoint_[N_NextIndex_].y - base.transform.localPosition.y;
+        float xNextRota = waypoint_[N_NextIndex_].x - transform.localPosition.x;
+        float yNextRota = waypoint_[N_NextIndex_].y - transform.localPosition.y;
 
         Vector3 next = new Vector3(xNextRota, yNextRota, 0.0f);
         float angle = this.RotateAngle(NowDirection_, next);
 
         // Partial turn each step toward the next waypoint gives a curved flight.
         NowDirection_ = Quaternion.Euler(0.0f, 0.0f, angle * Time.deltaTime * 2 * F_FlySpeed_) * NowDirection_;
-        base.transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
+        transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
         if (NowDirection_.x > 0)
         {
             if (Duck_.localRotation.y < 0.9)

@@ -65,7 +65,6 @@ public class Shibiaoqiang : WeaponProp {
 		
 		
 		this.transform.localPosition = new Vector3 (x, y, 0);
-		float f = -Time.deltaTime / time_;
 		Shibiaoqiang_.Rotate (0, 0, -angle);
 
 		// Removed once the arc falls below y 0.

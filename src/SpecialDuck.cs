@@ -88,15 +88,6 @@ public class SpecialDuck : DuckObj
         // Paths of three points or fewer never move.
         if (waypoint_.Count > 3)
         {
-            Vector3 tempNext = new Vector3(waypoint_[N_NextIndex_].x, waypoint_[N_NextIndex_].y, 0.0f);
-            float xNext = waypoint_[N_NextIndex_].x - waypoint_[N_CurIndex_].x;
-            float yNext = waypoint_[N_NextIndex_].y - waypoint_[N_CurIndex_].y;
-            
-            Vector3 dir = new Vector3(xNext, yNext, 0.0f);
-
-            Vector3 next = Vector3.Lerp(transform.localPosition, tempNext, F_FlySpeed_);
-
-            // Movement happens only in DuckRotate; the earlier values go unused.
             DuckRotate();
             ChangePath();
         }
@@ -107,12 +98,10 @@ public class SpecialDuck : DuckObj
     /// </summary>
     private void ChangePath()
     {
-        float x1 = base.transform.localPosition.x - waypoint_[N_NextIndex_].x;
-        float y1 = base.transform.localPosition.y - waypoint_[N_NextIndex_].y;
+        float x1 = transform.localPosition.x - waypoint_[N_NextIndex_].x;
+        float y1 = transform.localPosition.y - waypoint_[N_NextIndex_].y;
         float SqDistance = x1 * x1 + y1 * y1;
-        float NewSqRadius = F_FlySpeed_ * 320f * F_FlySpeed_ * 320f;
-        // Fixed reach radius of 100 units replaces the speed-based value.
-        NewSqRadius = 100 * 100;
+        float NewSqRadius = 100 * 100;
         if (SqDistance <= NewSqRadius)
         {
             N_CurIndex_++;
@@ -125,15 +114,15 @@ public class SpecialDuck : DuckObj
     //鸭子旋转
     private void DuckRotate()
     {
-        float xNextRota = waypoint_[N_NextIndex_].x - base.transform.localPosition.x;
-        float yNextRota = waypoint_[N_NextIndex_].y - base.transform.localPosition.y;
+        float xNextRota = waypoint_[N_NextIndex_].x - transform.localPosition.x;
+        float yNextRota = waypoint_[N_NextIndex_].y - transform.localPosition.y;
 
         Vector3 next = new Vector3(xNextRota, yNextRota, 0.0f);
         float angle = this.RotateAngle(NowDirection_, next);
 
         // Turns a fraction of the signed angle each step for a smooth curve.
         NowDirection_ = Quaternion.Euler(0.0f, 0.0f, angle * Time.deltaTime * 2 * F_FlySpeed_) * NowDirection_;
-        base.transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
+        transform.Translate(NowDirection_ * Time.deltaTime * F_FlySpeed_ * SpeedState);
         if (NowDirection_.x > 0)
         {
             if (Duck_.localRotation.y < 0.9)
