@@ -63,17 +63,17 @@ public class ComboReward : MonoBehaviour
 	public void CreateComboReward(int id , int count)
 	{
 		string sprname = string.Empty;
-		if(id == 1)
+		if(id == Def.PropShibiaoqiang)
 		{
 			sprname="wuqitubiao_02";
 			direcpos_=PropPos_[0].position;
 		}
-		else if(id == 2)
+		else if(id == Def.PropHuixuanbiao)
 		{
 			sprname="wuqitubiao_03";
 			direcpos_=PropPos_[1].position;
 		}
-		else if(id == 3)
+		else if(id == Def.PropShirenhua)
 		{
 			sprname="wuqitubiao_04";
 			direcpos_=PropPos_[2].position;
@@ -106,15 +106,15 @@ public class ComboReward : MonoBehaviour
 		// On arrival the matching prop label is refreshed from MainPlayer's count.
 		if(dis<=0.01f)
 		{
-			if(pid_==1)
+			if(pid_==Def.PropShibiaoqiang)
 			{
 				PropUI_.SetShibiaoqiangText(MainPlayer.It.GetPropCount(pid_));
 			}
-			else if(pid_==2)
+			else if(pid_==Def.PropHuixuanbiao)
 			{
 				PropUI_.SetHuixuanbiaoText(MainPlayer.It.GetPropCount(pid_));
 			}
-			else if(pid_==3)
+			else if(pid_==Def.PropShirenhua)
 			{
 				PropUI_.SetShirenhuaText(MainPlayer.It.GetPropCount(pid_));
 			}

@@ -266,10 +266,10 @@ public class MainPlayer : MonoBehaviour {
         }
         else
         {
-            // No saved account, so starting values are written. SetMainWeapon(1) takes effect only
+            // No saved account, so starting values are written. SetMainWeapon takes effect only
             // because mainweaponlevel starts at 0.
             AddMoney(1000);
-            SetMainWeapon(1);
+            SetMainWeapon(Def.MinMainWeaponLevel);
             luckyTime = 0;
             todayLuckyTimer = 0;
             maxday_ = 0;
@@ -373,9 +373,9 @@ public class MainPlayer : MonoBehaviour {
         else
         {           
             // With no item file, items 1 to 3 start with 10 each.
-            PropDic_.Add(1, 10);
-            PropDic_.Add(2, 10);
-            PropDic_.Add(3, 10);
+            PropDic_.Add(Def.PropShibiaoqiang, 10);
+            PropDic_.Add(Def.PropHuixuanbiao, 10);
+            PropDic_.Add(Def.PropShirenhua, 10);
             SaveProp();
         }
     }

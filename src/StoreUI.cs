@@ -107,7 +107,7 @@ public class StoreUI : SqComponent {
 		Debug.Log("武器等级为" + MainWeaponLevel_);
 		// Levels 1 to 7 have a next upgrade; level 1 shows the price of goodArr[0], level 7 that
 		// of goodArr[6]. At level 8 or above, or at 0, no upgrade card is made.
-		if (MainWeaponLevel_ < 8 && MainWeaponLevel_ > 0) {
+		if (MainWeaponLevel_ < Def.MaxMainWeaponLevel && MainWeaponLevel_ >= Def.MinMainWeaponLevel) {
 			MainGood_ = Instantiate (goodControl_)as GoodControl;
 			MainGood_.gameObject.SetActive (true);
 			MainGood_.gameObject.transform.parent = good_parent_.transform;
@@ -144,7 +144,7 @@ public class StoreUI : SqComponent {
 	public void  updateMainWeapon ()
 	{
 		MainWeaponLevel_ = MainPlayer.It.MainWeaponLevel;
-		if (MainWeaponLevel_ < 8 && MainWeaponLevel_ > 0) {
+		if (MainWeaponLevel_ < Def.MaxMainWeaponLevel && MainWeaponLevel_ >= Def.MinMainWeaponLevel) {
 			// MainGood_ is only created when the starting level was 1 to 7, so this assumes that
 			// card exists.
 			MainGood_.InitGoodInfo ("斧头 Lv Up", goodArr [MainPlayer.It.MainWeaponLevel-1].Price, goodArr [MainPlayer.It.MainWeaponLevel-1].Describe, goodArr [MainPlayer.It.MainWeaponLevel-1].Content, "wuqitubiao_01", 1, 1);
@@ -184,9 +184,9 @@ public class StoreUI : SqComponent {
 		// Labels are refreshed when this is called: on open and after each purchase.
 		coin_label_.text = MainPlayer.It.PlayerMoney + "";
 		futou_label_.text = "Lv " + MainPlayer.It.MainWeaponLevel;
-		shibiaoqiang_label_.text = "X" + MainPlayer.It.GetPropCount (1);
-		huanxuanbiao_label_.text = "X" + MainPlayer.It.GetPropCount (2);
-		tongqiang_label_.text = "X" + MainPlayer.It.GetPropCount (3);
+		shibiaoqiang_label_.text = "X" + MainPlayer.It.GetPropCount (Def.PropShibiaoqiang);
+		huanxuanbiao_label_.text = "X" + MainPlayer.It.GetPropCount (Def.PropHuixuanbiao);
+		tongqiang_label_.text = "X" + MainPlayer.It.GetPropCount (Def.PropShirenhua);
 		Debug.Log("执行刷新..............");
 	}
 	
