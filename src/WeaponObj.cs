@@ -26,16 +26,16 @@ public class WeaponObj : MonoBehaviour {
   public BulletObj BulletObj_bullet_;
  
   /// <summary>
-  /// True when a main-weapon shot may fire. ShotMain clears it once a volley of F_MShootCount_
+  /// True when a main-weapon shot may fire. ShotMain clears it once a volley of N_MaxShootCount_
   /// shots is done, and FutouCD sets it again after F_WaitTime_ seconds.
   /// </summary>
   private bool B_IsShoot_;  //是否可以发射  true 发射  false时间未到不可发射
 
   private float F_WaitTime_ = 0;
 
-  private int F_MShootCount_;
+  private int N_MaxShootCount_;
 
-  private int F_ShootCount_;
+  private int N_ShootCount_;
 
   private float BulletSpeed_;
 
@@ -164,7 +164,7 @@ public class WeaponObj : MonoBehaviour {
 
       //主武器    
       SetMainweapon();
-      F_ShootCount_ = 0;
+      N_ShootCount_ = 0;
       B_IsShoot_ = true;
       Animtype_ = AnimType.none;
       Nomoveframe_ = 0;
@@ -318,13 +318,13 @@ public class WeaponObj : MonoBehaviour {
       if (MainPlayer.It.WeaponType == Def.WeaponMain)//是四灵珠
       {
           Vector3 v3_MousePos = Input.mousePosition;
-          Vector3 v3_WorldPos = Camera_.WorldToScreenPoint(transform.position);
+          Vector3 v3_ScreenPos = Camera_.WorldToScreenPoint(transform.position);
 
           // The vector points from the tap toward the hero's screen position. It is passed on
           // unnormalized, so its length depends on how far the tap is from the hero.
-          Vector3 v3_Direction = v3_WorldPos - v3_MousePos;
+          Vector3 v3_Direction = v3_ScreenPos - v3_MousePos;
           Debug.Log("点击位置为：" + v3_MousePos);
-          Debug.Log("角色坐标：" + v3_WorldPos);
+          Debug.Log("角色坐标：" + v3_ScreenPos);
           ShotMain(v3_Direction);              
       }
   }
@@ -365,15 +365,15 @@ public class WeaponObj : MonoBehaviour {
           int CoId2 = 0;
           int CoId3 = 0;
           int t = 0;
-          if (MainPlayer.It.Combo_Reward.TryGetValue(1, out t))
+          if (MainPlayer.It.Combo_Reward.TryGetValue(Def.PropShibiaoqiang, out t))
           {
               CoId1 = t;
           }
-          if (MainPlayer.It.Combo_Reward.TryGetValue(2, out t))
+          if (MainPlayer.It.Combo_Reward.TryGetValue(Def.PropHuixuanbiao, out t))
           {
               CoId2 = t;
           }
-          if (MainPlayer.It.Combo_Reward.TryGetValue(3, out t))
+          if (MainPlayer.It.Combo_Reward.TryGetValue(Def.PropShirenhua, out t))
           {
               CoId3 = t;
           }                
@@ -389,8 +389,8 @@ public class WeaponObj : MonoBehaviour {
       RoleAnim_.Play();
       Animtype_ = AnimType.cast;
       MainPlayer.It.AddProp(Def.PropShibiaoqiang, -1);
-      int t_revive = MainPlayer.It.GetPropCount(Def.PropShibiaoqiang);
-      PropUI_.SetShibiaoqiangText(t_revive);
+      int t_count = MainPlayer.It.GetPropCount(Def.PropShibiaoqiang);
+      PropUI_.SetShibiaoqiangText(t_count);
       // The item spawns 0.2 s after the throw animation starts, so it leaves around the release
       // frame.
       SqCoroutineExe.Execute(WaitShibiaoqiang());
@@ -398,18 +398,17 @@ public class WeaponObj : MonoBehaviour {
   IEnumerator WaitShibiaoqiang()
   {
       yield return new WaitForSeconds(0.2f);
-      Shibiaoqiang toqiang = Instantiate(Shibiaoqiang_) as Shibiaoqiang;
-      toqiang.transform.parent = parent.transform;
+      Shibiaoqiang prop = Instantiate(Shibiaoqiang_) as Shibiaoqiang;
+      prop.transform.parent = parent.transform;
       //设置位置  大小传递参数
-      toqiang.transform.localScale = new Vector3(1, 1, 1);
+      prop.transform.localScale = new Vector3(1, 1, 1);
 
       // The item spawns 20 units right of the hero, in the parent's local space.
-      Vector3 vec = new Vector3(20, 0, 0);
-      vec = BulletPos(vec);
+      Vector3 vec = BulletPos(new Vector3(20, 0, 0));
 
 
-      toqiang.transform.localPosition = vec;
-      toqiang.gameObject.SetActive(true);
+      prop.transform.localPosition = vec;
+      prop.gameObject.SetActive(true);
       MainPlayer.It.WeaponType = Def.WeaponMain;    //发射完毕变更武器
   }
   public void OnShibiaoqiangClick()
@@ -438,24 +437,23 @@ public class WeaponObj : MonoBehaviour {
       RoleAnim_.Play();
       Animtype_ = AnimType.cast;
       MainPlayer.It.AddProp(Def.PropHuixuanbiao, -1);
-      int t_revive = MainPlayer.It.GetPropCount(Def.PropHuixuanbiao);
-      PropUI_.SetHuixuanbiaoText(t_revive);
+      int t_count = MainPlayer.It.GetPropCount(Def.PropHuixuanbiao);
+      PropUI_.SetHuixuanbiaoText(t_count);
       SqCoroutineExe.Execute(WaitHuixuanbiao());
   }
   IEnumerator WaitHuixuanbiao()
   {
       yield return new WaitForSeconds(0.2f);
-      Huixuanbiao toqiang = Instantiate(Huixuanbiao_) as Huixuanbiao;
-      toqiang.transform.parent = parent.transform;
+      Huixuanbiao prop = Instantiate(Huixuanbiao_) as Huixuanbiao;
+      prop.transform.parent = parent.transform;
       //设置位置  大小传递参数
-      toqiang.transform.localScale = new Vector3(1, 1, 1);
+      prop.transform.localScale = new Vector3(1, 1, 1);
 
-      Vector3 vec = new Vector3(20, 0, 0);
-      vec = BulletPos(vec);
+      Vector3 vec = BulletPos(new Vector3(20, 0, 0));
 
 
-      toqiang.transform.localPosition = vec;
-      toqiang.gameObject.SetActive(true);
+      prop.transform.localPosition = vec;
+      prop.gameObject.SetActive(true);
       MainPlayer.It.WeaponType = Def.WeaponMain;    //发射完毕变更武器
   }
   public void OnHuixuanbiaoClick()
@@ -481,8 +479,8 @@ public class WeaponObj : MonoBehaviour {
       RoleAnim_.Play();
       Animtype_ = AnimType.cast;
       MainPlayer.It.AddProp(Def.PropShirenhua, -1);
-      int t_revive = MainPlayer.It.GetPropCount(Def.PropShirenhua);
-      PropUI_.SetShirenhuaText(t_revive);
+      int t_count = MainPlayer.It.GetPropCount(Def.PropShirenhua);
+      PropUI_.SetShirenhuaText(t_count);
       SqCoroutineExe.Execute(WaitShirenhua());
 
   }
@@ -490,17 +488,16 @@ public class WeaponObj : MonoBehaviour {
   {
       // Shirenhua waits 0.5 s instead of 0.2 s, matching its longer throw animation.
       yield return new WaitForSeconds(0.5f);
-      Shirenhua toqiang = Instantiate(Shirenhua_) as Shirenhua;
-      toqiang.transform.parent = parent.transform;
+      Shirenhua prop = Instantiate(Shirenhua_) as Shirenhua;
+      prop.transform.parent = parent.transform;
       //设置位置  大小传递参数
-      toqiang.transform.localScale = new Vector3(1, 1, 1);
+      prop.transform.localScale = new Vector3(1, 1, 1);
 
-      Vector3 vec = new Vector3(20, 0, 0);
-      vec = BulletPos(vec);
+      Vector3 vec = BulletPos(new Vector3(20, 0, 0));
 
 
-      toqiang.transform.localPosition = vec;
-      toqiang.gameObject.SetActive(true);
+      prop.transform.localPosition = vec;
+      prop.gameObject.SetActive(true);
       MainPlayer.It.WeaponType = Def.WeaponMain;    //发射完毕变更武器
   }
   public void OnShirenhuaClick()
@@ -537,13 +534,13 @@ public class WeaponObj : MonoBehaviour {
       int count = AllBulletCount_ - NowBulletCount_-1;
       PropUI_.SetFutouText(count);
       CastAnim();
-      F_ShootCount_++;
+      N_ShootCount_++;
       CreateBullet(BulletType, direc);
-      // After F_MShootCount_ consecutive shots the weapon locks for the cooldown. For example,
+      // After N_MaxShootCount_ consecutive shots the weapon locks for the cooldown. For example,
       // with ContinueCount 3, the third tap starts the F_WaitTime_ recharge.
-      if (F_ShootCount_ >= F_MShootCount_)
+      if (N_ShootCount_ >= N_MaxShootCount_)
       {
-          F_ShootCount_ = 0;
+          N_ShootCount_ = 0;
           B_IsShoot_ = false;
       }
       else
@@ -563,45 +560,42 @@ public class WeaponObj : MonoBehaviour {
 
   BulletObj CreateBul(Vector3 pos)
   {
-      BulletObj toqiang = Instantiate(BulletObj_bullet_) as BulletObj;
-      if(toqiang == null)
+      BulletObj bullet = Instantiate(BulletObj_bullet_) as BulletObj;
+      if(bullet == null)
       {
           Debug.Log("null");
       }
-      toqiang.transform.parent = parent.transform;
-      toqiang.transform.localPosition = pos;
-      toqiang.transform.localScale = new Vector3(1f, 1f, 1f);
-      return toqiang;
+      bullet.transform.parent = parent.transform;
+      bullet.transform.localPosition = pos;
+      bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+      return bullet;
   }
   void CreateOne(Vector3 direc)
   {
-      Vector3 vec = new Vector3(0, 0, 0);
-      vec = BulletPos(vec);
-      BulletObj toqiang = CreateBul(vec);
+      Vector3 vec = BulletPos(Vector3.zero);
+      BulletObj bullet = CreateBul(vec);
       // A destroyed or missing instance compares equal to false through Unity's bool conversion.
-      if (toqiang == false)
+      if (bullet == false)
           return;
       
-      Vector3 pos1 = direc;
-      toqiang.SetInfo(BulletSpeed_,pos1);
-      toqiang.gameObject.SetActive(true);
+      bullet.SetInfo(BulletSpeed_,direc);
+      bullet.gameObject.SetActive(true);
   }
   void CreateTwo(Vector3 direc)
   {
       for (int i = 0; i < 2; i++)
       { 
-          Vector3 vec = new Vector3(0, 0, 0);
-          vec = BulletPos(vec);
-          BulletObj toqiang = CreateBul(vec);
-          if (toqiang == false)
+          Vector3 vec = BulletPos(Vector3.zero);
+          BulletObj bullet = CreateBul(vec);
+          if (bullet == false)
               return;
 
 
           Vector3 pos = direc;
           // Two bullets spread to -5° and +5° around the aim direction.
           Vector3 pos1 = Quaternion.Euler(0, 0, -5 + i * 10) * pos;
-          toqiang.gameObject.SetActive(true);
-          toqiang.SetInfo(BulletSpeed_,pos1);
+          bullet.gameObject.SetActive(true);
+          bullet.SetInfo(BulletSpeed_,pos1);
       }
   }
   void CreateThree(Vector3 direc)
@@ -609,18 +603,17 @@ public class WeaponObj : MonoBehaviour {
 
       for (int i = 0; i < 3; i++)
       { 
-          Vector3 vec = new Vector3(0, 0, 0);
-          vec = BulletPos(vec);
-          BulletObj toqiang = CreateBul(vec);
-          if (toqiang == false)
+          Vector3 vec = BulletPos(Vector3.zero);
+          BulletObj bullet = CreateBul(vec);
+          if (bullet == false)
               return;
 
           Vector3 pos = direc;
           // Three bullets go to -5°, 0° and +5°. The step here is 5, unlike CreateTwo's 10.
           Vector3 pos1 = Quaternion.Euler(0, 0, -5 + i * 5) * pos;
-          Debug.Log("位置：" + toqiang.transform.position + "方向1：" + pos + " 方向;" + pos1);
-          toqiang.gameObject.SetActive(true);
-          toqiang.SetInfo(BulletSpeed_,pos1);
+          Debug.Log("位置：" + bullet.transform.position + "方向1：" + pos + " 方向;" + pos1);
+          bullet.gameObject.SetActive(true);
+          bullet.SetInfo(BulletSpeed_,pos1);
       }
   }
   Vector3 BulletPos(Vector3 vec3)
@@ -629,8 +622,7 @@ public class WeaponObj : MonoBehaviour {
       // parent share the same parent, then applies the offset.
       float x = transform.localPosition.x - parent.transform.localPosition.x + vec3.x;
       float y = transform.localPosition.y - parent.transform.localPosition.y + vec3.y;
-      Vector3 vec = new Vector3(x, y, 0);
-      return vec;
+      return new Vector3(x, y, 0);
   }
   void CreateBullet(int count,Vector3 direc)
   {
@@ -665,7 +657,7 @@ public class WeaponObj : MonoBehaviour {
           return;
       }
       Debug.Log("主武器 " + t_level);
-      F_MShootCount_ = t_equip.ContinueCount;
+      N_MaxShootCount_ = t_equip.ContinueCount;
       F_WaitTime_ = (float)t_equip.WaitTime;
       BulletType = t_equip.BulletCount;
       BulletSpeed_ = (float)t_equip.Speed;
