@@ -35,13 +35,13 @@ public class BubbleReferenceManager:ConfigManager<BubbleReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
-        if (wwwDate != null)
+        WWW www = new WWW(path);
+        yield return www;
+        if (www != null)
         {
-            Debug.Log("data == " + wwwDate.data);
+            Debug.Log("data == " + www.data);
             // The next line throws when the cast gives null.
-            BubbleReferenceManager cf = ToObject<T>(wwwDate.bytes) as BubbleReferenceManager;
+            BubbleReferenceManager cf = ToObject<T>(www.bytes) as BubbleReferenceManager;
             this.data = cf.data;
         }
     }

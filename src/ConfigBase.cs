@@ -19,16 +19,16 @@ public class ConfigOperator
     //加载本地配置  
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
-        WWW wwwDate = new WWW(path);
+        WWW www = new WWW(path);
         /*等待web请求
          当操作完成后，将执行其余的行，
          所以，什么都不用做更多...
         */
-        yield return wwwDate;
-        if (wwwDate != null)
+        yield return www;
+        if (www != null)
         {
 
-            Debug.Log("data == " + wwwDate.data);
+            Debug.Log("data == " + www.data);
 
         }
 

@@ -35,13 +35,13 @@ public class DuckReferenceManager:ConfigManager<DuckReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
-        if (wwwDate != null)
+        WWW www = new WWW(path);
+        yield return www;
+        if (www != null)
         {
-            Debug.Log("data == " + wwwDate.data);
+            Debug.Log("data == " + www.data);
             // A null cast result makes the next line throw.
-            DuckReferenceManager cf = ToObject<T>(wwwDate.bytes) as DuckReferenceManager;
+            DuckReferenceManager cf = ToObject<T>(www.bytes) as DuckReferenceManager;
             this.data = cf.data;
         }
     }

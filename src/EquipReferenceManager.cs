@@ -35,15 +35,15 @@ public class EquipReferenceManager:ConfigManager<EquipReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
+        WWW www = new WWW(path);
+        yield return www;
         // The WWW object is never null here; a failed load shows up in its bytes, not in this
         // test.
-        if (wwwDate != null)
+        if (www != null)
         {
-            Debug.Log("data == " + wwwDate.data);
+            Debug.Log("data == " + www.data);
             // The cast yields null unless T decodes to this manager type, and then cf.data throws.
-            EquipReferenceManager cf = ToObject<T>(wwwDate.bytes) as EquipReferenceManager;
+            EquipReferenceManager cf = ToObject<T>(www.bytes) as EquipReferenceManager;
             this.data = cf.data;
         }
     }

@@ -35,12 +35,12 @@ public class ObstacleReferenceManager:ConfigManager<ObstacleReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
-        if (wwwDate != null)
+        WWW www = new WWW(path);
+        yield return www;
+        if (www != null)
         {
-            Debug.Log("data == " + wwwDate.data);
-            ObstacleReferenceManager cf = ToObject<T>(wwwDate.bytes) as ObstacleReferenceManager;
+            Debug.Log("data == " + www.data);
+            ObstacleReferenceManager cf = ToObject<T>(www.bytes) as ObstacleReferenceManager;
             this.data = cf.data;
             Debug.Log("sdfsdfsdf" + cf.data);
             if (cf.data == null)

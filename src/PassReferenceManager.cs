@@ -35,12 +35,12 @@ public class PassReferenceManager:ConfigManager<PassReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
-        if (wwwDate != null)
+        WWW www = new WWW(path);
+        yield return www;
+        if (www != null)
         {
             // A null cast leaves cf null and the next line throws.
-            PassReferenceManager cf = ToObject<T>(wwwDate.bytes) as PassReferenceManager;
+            PassReferenceManager cf = ToObject<T>(www.bytes) as PassReferenceManager;
             this.data = cf.data;
         }
     }

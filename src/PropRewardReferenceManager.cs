@@ -30,13 +30,13 @@ public class PropRewardReferenceManager:ConfigManager<PropRewardReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
-        if (wwwDate != null)
+        WWW www = new WWW(path);
+        yield return www;
+        if (www != null)
         {
-            Debug.Log("data == " + wwwDate.data);
+            Debug.Log("data == " + www.data);
             // Throws on the next line if the decoded object is not this type.
-            PropRewardReferenceManager cf = ToObject<T>(wwwDate.bytes) as PropRewardReferenceManager;
+            PropRewardReferenceManager cf = ToObject<T>(www.bytes) as PropRewardReferenceManager;
             this.data = cf.data;
         }
     }

@@ -35,17 +35,17 @@ public class ShopReferenceManager:ConfigManager<ShopReference>
     IEnumerator loadLocal<T>(string path) where T : ConfigBase
     {
         Debug.Log("Loading null " + path);
-        WWW wwwDate = new WWW(path);
-        yield return wwwDate;
-        if (wwwDate!=null)
+        WWW www = new WWW(path);
+        yield return www;
+        if (www!=null)
         {
             // Only logs; null bytes still go on to decoding.
-            if (wwwDate.bytes == null)
+            if (www.bytes == null)
             {
                 Debug.Log("Loading null shop wwwDate.bytes");
             }
             
-            ShopReferenceManager cf = ToObject<T>(wwwDate.bytes) as ShopReferenceManager;
+            ShopReferenceManager cf = ToObject<T>(www.bytes) as ShopReferenceManager;
             this.data = cf.data;
             Debug.Log("sdfsdfsdf" + cf.data);
             if (cf.data == null)
