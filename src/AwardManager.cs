@@ -250,7 +250,7 @@ public class AwardManager : MonoBehaviour {
             ShowMessage.CreateMsgUI("恭喜你抽中" + Awards[LuckyMachine.WhoWin_]);
             ShowMessage.instance_.replayTween();
             // The button is re-enabled only while today's spin count is below the daily limit.
-            if (LuckyUI.Timer < Def.LukcyDayTimer)
+            if (LuckyUI.Timer < Def.LuckyDayTimer)
             {
                 luckyButton.isEnabled = true;
             }
@@ -262,7 +262,7 @@ public class AwardManager : MonoBehaviour {
             yield return new WaitForSeconds(2);
             ShowMessage.CreateMsgUI("抱歉，没有抽中奖品，再接再厉哦！");
             ShowMessage.instance_.replayTween();
-            if (LuckyUI.Timer < Def.LukcyDayTimer)
+            if (LuckyUI.Timer < Def.LuckyDayTimer)
             {
                 luckyButton.isEnabled = true;
             }

@@ -7,18 +7,18 @@ public class Def  {
 	/// <summary>
 	/// Ids are expected never to be -1, since that value marks an invalid id.
 	/// </summary>
-	public const int INVALIDE = -1;  				// 无效的ID
+	public const int INVALID = -1;  				// 无效的ID
 	public static int BuyUseJinbi = 1;
 	public static int BuyUseXing = 2;
 	public static int BuyUseYumao = 3;
 	public static int BuyUseDiaoluo = 4;
 	
-	public static int DuckStateNomal = 1;
-	public static int DuckStateNomalToScare = 2;
+	public static int DuckStateNormal = 1;
+	public static int DuckStateNormalToScare = 2;
 	public static int DuckStateScare = 3;
 	
 	//活动类型
-	public static int ActivityNomal = 1;
+	public static int ActivityNormal = 1;
 	public static int ActivityHoliday = 2;
 	
 	//武器类型
@@ -48,6 +48,6 @@ public class Def  {
 
 	public static int MinMainWeaponLevel = 1;
 	public static int MaxMainWeaponLevel = 8;
-	public static int LukcyDayTimer = 5;
+	public static int LuckyDayTimer = 5;
 	public const float Path_Velocity = 10.0f; 					// 鸭子的速度
 }

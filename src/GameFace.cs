@@ -148,7 +148,7 @@ public class GameFace : SqComponent
     /// </summary>
     public void OnAboutClickEvent()
     {
-        ShowWindowUI((int)UIWindow.ABOUTUIS);
+        ShowWindowUI((int)UIWindow.ABOUTUI);
     }
 
     /// <summary>

@@ -15,6 +15,6 @@ public class HelpUI : SqComponent
     public void OnReture()
     {
         HideWindow();
-        ShowWindowUI(UIWindow.GAEMCONTROL);
+        ShowWindowUI(UIWindow.GAMECONTROL);
     }
 }

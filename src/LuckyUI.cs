@@ -62,7 +62,7 @@ public class LuckyUI : SqComponent
         FreeLucky();
 
         // Once the spin count reaches the daily limit, the button is disabled.
-        if (Timer == Def.LukcyDayTimer)
+        if (Timer == Def.LuckyDayTimer)
         {
             luckyButton.isEnabled = false;
         }
@@ -128,7 +128,7 @@ public class LuckyUI : SqComponent
     {
         //返回游戏界面
         HideWindow();
-        LuckyUI.ShowWindowUI((int)UIWindow.GAEMCONTROL);
+        LuckyUI.ShowWindowUI((int)UIWindow.GAMECONTROL);
     }
 
 

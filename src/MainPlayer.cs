@@ -291,8 +291,8 @@ public class MainPlayer : MonoBehaviour {
     }
     public void AddTodayLuckyTimer()
     {
-        // Capped at Def.LukcyDayTimer. Every call still saves.
-        if (todayLuckyTimer < Def.LukcyDayTimer)
+        // Capped at Def.LuckyDayTimer. Every call still saves.
+        if (todayLuckyTimer < Def.LuckyDayTimer)
             todayLuckyTimer++;
 
         SaveAcount();

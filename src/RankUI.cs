@@ -89,6 +89,6 @@ public class RankUI : SqComponent
     public void OnReture()
     {
         HideWindow();
-        ShowWindowUI(UIWindow.GAEMCONTROL);
+        ShowWindowUI(UIWindow.GAMECONTROL);
     }
 }

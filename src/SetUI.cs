@@ -85,6 +85,6 @@ public class SetUI : SqComponent
     public void OnReture()
     {
         HideWindow();
-        ShowWindowUI(UIWindow.GAEMCONTROL);
+        ShowWindowUI(UIWindow.GAMECONTROL);
     }
 }

@@ -41,6 +41,6 @@ public abstract class SqComponent : MonoBehaviour{
     protected static void ShowWindowUI(int windowId)
     {
         Debug.Log("test asd");
-        com.obtevo.ManangeUI.ShowWindow(windowId);
+        com.obtevo.ManageUI.ShowWindow(windowId);
     }
 }

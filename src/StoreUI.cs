@@ -265,6 +265,6 @@ public class StoreUI : SqComponent {
 	public void OnReture()
 	{
 		HideWindow();
-		ShowWindowUI(UIWindow.GAEMCONTROL);
+		ShowWindowUI(UIWindow.GAMECONTROL);
 	}
 }

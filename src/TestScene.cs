@@ -40,7 +40,7 @@ public class TestScene : MonoBehaviour
             yield return null;
         }
         MainPlayer.It.ChangeComboToID();
-        ManangeUI.ShowWindow(UIWindow.GAEMCONTROL);
+        ManageUI.ShowWindow(UIWindow.GAMECONTROL);
     }
 	
 	void Update () {

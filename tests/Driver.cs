@@ -23,7 +23,7 @@ static class Driver
     public static void Boot(string save = null, string rank = NoServer)
     {
         Engine.Reset();
-        ManangeUI.UIDic_.Clear();
+        ManageUI.UIDic_.Clear();
         Log = new StringWriter();
         UnityEngine.Debug.Output = Log;
         UnityEngine.Random.InitState(7);

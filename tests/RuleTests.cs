@@ -26,23 +26,23 @@ public class RuleTests
     public void WindowTableHidesByLevelKeepsTheSpecialAndReusesCachedWindows()
     {
         Assert.Equal(new[] { 0, 10, 11, 12, 13, 14, 15, 16, 17, 18, 20, 50 }, UIWindow.uiValueDic_.Keys.OrderBy(k => k));
-        Assert.Equal("GameControl", UIWindow.uiValueDic_[UIWindow.GAEMCONTROL].uiName);
+        Assert.Equal("GameControl", UIWindow.uiValueDic_[UIWindow.GAMECONTROL].uiName);
         Assert.True(UIWindow.uiValueDic_[UIWindow.AUDIO].IsSpecial);
 
         Driver.Boot();
-        GameObject control = ManangeUI.UIDic_["GameControl"].component;
+        GameObject control = ManageUI.UIDic_["GameControl"].component;
         Driver.Do("click Store");
         Assert.False(control.activeSelf);
         CommonMsgUI.CreateMsgUI("提示");
-        Assert.True(ManangeUI.UIDic_["StoreUI"].component.activeSelf);
+        Assert.True(ManageUI.UIDic_["StoreUI"].component.activeSelf);
 
-        Assert.Null(ManangeUI.ShowWindow(UIWindow.GAEMCONTROL));
+        Assert.Null(ManageUI.ShowWindow(UIWindow.GAMECONTROL));
         Assert.True(control.activeSelf);
-        Assert.False(ManangeUI.UIDic_["StoreUI"].component.activeSelf);
-        Assert.Null(ManangeUI.ShowWindow(9999));
+        Assert.False(ManageUI.UIDic_["StoreUI"].component.activeSelf);
+        Assert.Null(ManageUI.ShowWindow(9999));
 
-        ManangeUI.ShowWindow(UIWindow.AUDIO);
-        Assert.True(ManangeUI.UIDic_["AudioManager"].component.activeSelf);
+        ManageUI.ShowWindow(UIWindow.AUDIO);
+        Assert.True(ManageUI.UIDic_["AudioManager"].component.activeSelf);
         Assert.False(control.activeSelf);
     }
 
@@ -69,11 +69,11 @@ public class RuleTests
         Assert.Equal(2, player.GetPropCount(7));
         Assert.Equal(0, player.GetPropCount(8));
 
-        for (int i = 0; i < Def.LukcyDayTimer + 2; i++)
+        for (int i = 0; i < Def.LuckyDayTimer + 2; i++)
         {
             player.AddTodayLuckyTimer();
         }
-        Assert.Equal(Def.LukcyDayTimer, player.TodayTimer);
+        Assert.Equal(Def.LuckyDayTimer, player.TodayTimer);
         player.ResetLuckyTimer();
         Assert.Equal(0, player.TodayTimer);
     }
@@ -152,7 +152,7 @@ public class RuleTests
         Driver.Boot();
         Driver.Do("click Lucky", "click Spin", "wait 4.5");
         int[] prices = { 300, 500, 800, 1000 };
-        for (int spins = 1; spins < Def.LukcyDayTimer; spins++)
+        for (int spins = 1; spins < Def.LuckyDayTimer; spins++)
         {
             MainPlayer.It.AddMoney(5000);
             Assert.Equal(prices[spins - 1], LuckyUI.UseMoney);
@@ -163,7 +163,7 @@ public class RuleTests
             Driver.Do("wait 4.5");
             Assert.Matches("^(恭喜你抽中|抱歉，没有抽中)", Driver.Text("mainLabel"));
         }
-        Assert.Equal(Def.LukcyDayTimer, MainPlayer.It.TodayTimer);
+        Assert.Equal(Def.LuckyDayTimer, MainPlayer.It.TodayTimer);
         Assert.False(Host.Program.Find("Spin").GetComponent<UIButton>().isEnabled);
     }
 

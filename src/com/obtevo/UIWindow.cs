@@ -20,7 +20,7 @@ namespace com.obtevo
 		[UIWindow("LuckyUI", "抽奖界面", 1,false)]
 		public const int LUCKYUI =13;
 		[UIWindow("GameControl", "游戏界面", 1,false)]
-		public const int GAEMCONTROL =14;
+		public const int GAMECONTROL =14;
 		[UIWindow("RankUI", "排行榜界面", 1, false)]
 		public const int RANKUI = 15;
 		[UIWindow("HelpUI", "帮助界面", 1, false)]
@@ -32,7 +32,7 @@ namespace com.obtevo
 		[UIWindow("GameUI", "游戏", 1,false)]
 		public const int GAMEUI = 17;
 		[UIWindow("AboutUI" ,"游戏",1,false)]
-		public const int ABOUTUIS =18;
+		public const int ABOUTUI =18;
 
 		/// <summary>
 		/// 系统窗口属性表	

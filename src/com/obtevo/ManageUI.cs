@@ -4,9 +4,9 @@ using System;
 
 namespace com.obtevo
 {
-	public class ManangeUI
+	public class ManageUI
 	{
-	public ManangeUI ()
+	public ManageUI ()
 	{
 	}
 	
