@@ -108,12 +108,8 @@ public class AudioManage : SqComponent
 			return;
 		}
 		AudioClip aclip;
-		AudioClip temp = null;
 		string name = type.ToString();
-		if (SoundBgClip_.TryGetValue(name, out temp)) {
-			aclip = temp;
-		} 
-		else {
+		if (!SoundBgClip_.TryGetValue(name, out aclip)) {
 			aclip = (AudioClip)Resources.Load(bgpath + name);
 			SoundBgClip_[name]= aclip;
 		}
@@ -178,19 +174,15 @@ public class AudioManage : SqComponent
 		}
 
 		AudioClip aclip;
-		AudioClip temp = null;
 		string name = type.ToString();
-		if (SoundEffectClip_.TryGetValue(name, out temp)) {
-			aclip = temp;
-		} 
-		else {
+		if (!SoundEffectClip_.TryGetValue(name, out aclip)) {
 			aclip = (AudioClip)Resources.Load(effectpath + name);
 			SoundEffectClip_[name]= aclip;
 		}
 		
 		if(aclip == null){
 			
-			Debug.Log(type.ToString() + "音乐为空"); 
+			Debug.Log(name + "音乐为空"); 
 			return;
 		}
 		GameEffect_.audioClip =  aclip;

@@ -29,15 +29,6 @@ public class AwardManager : MonoBehaviour {
         instance_ = this;
     }
 
-    // Use this for initialization
-    void Start()
-    {
-        if (!luckyInfo_.FreeSwitch)
-        {
-            luckyInfo_.FreeSwitch = false;
-        }
-    }
-
     //开始旋转
     public void BeginSpin()
     {

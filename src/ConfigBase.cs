@@ -43,8 +43,7 @@ public class ConfigOperator
         if (buffer != null && buffer.Length > 0)
         {
             string json = System.Text.Encoding.UTF8.GetString(buffer);
-            T record = JsonMapper.ToObject<T>(json);
-            return record;
+            return JsonMapper.ToObject<T>(json);
         }
         return null;
     }

@@ -75,7 +75,7 @@ public class GameFace : SqComponent
 
     public static void OpenGamefight()
     {
-        ShowWindowUI((int)UIWindow.GAMEUI);
+        ShowWindowUI(UIWindow.GAMEUI);
     }
 
     /// <summary>
@@ -148,7 +148,7 @@ public class GameFace : SqComponent
     /// </summary>
     public void OnAboutClickEvent()
     {
-        ShowWindowUI((int)UIWindow.ABOUTUI);
+        ShowWindowUI(UIWindow.ABOUTUI);
     }
 
     /// <summary>

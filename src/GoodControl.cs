@@ -35,8 +35,6 @@ public class GoodControl : MonoBehaviour
         //物品名称显示
         ItemLable_.text = name;
 
-        ItemPrice_.text = price.ToString();
-
         ItemGood_.spriteName = path;
 
         ItemPrice_.text = price + "";

@@ -30,11 +30,7 @@ public class HttpMsg
             // the answer of one still waiting.
             SqCoroutineExe.Execute(instance_.SendRequestByPost(url, form, call));
         }
-        instance_.call_ = null;
-        if (call != null)
-        {
-            instance_.call_ = call;
-        }
+        instance_.call_ = call;
     }
 
     IEnumerator SendRequestByPost(string url, WWWForm form, CallBack call)
@@ -68,11 +64,7 @@ public class HttpMsg
         {
             SqCoroutineExe.Execute(instance_.SendRequestByGet(url, call));
         }
-        instance_.call_ = null;
-        if (call != null)
-        {
-            instance_.call_ = call;
-        }
+        instance_.call_ = call;
     }
     IEnumerator SendRequestByGet(string url, CallBack call)
     {

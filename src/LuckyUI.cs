@@ -48,7 +48,7 @@ public class LuckyUI : SqComponent
     //打开转盘抽奖
     public static void OpenLuckyUI()
     {
-        LuckyUI.ShowWindowUI((int)UIWindow.LUCKYUI);
+        LuckyUI.ShowWindowUI(UIWindow.LUCKYUI);
         if (instance_ != null)
         {
             instance_.GetPlayerMsg();
@@ -77,7 +77,7 @@ public class LuckyUI : SqComponent
         System.DateTime now = System.DateTime.Now;
         // Days since 1970-01-01 in local time, compared with the stored LuckyTime; any later day
         // makes the spin free again and resets the count.
-        System.TimeSpan ts2 = System.Convert.ToDateTime(now) - System.Convert.ToDateTime("1970-01-01 00:00:00");
+        System.TimeSpan ts2 = now - System.Convert.ToDateTime("1970-01-01 00:00:00");
         int currentday = ts2.Days;
         //大概到第二天就可以免费了
         if (currentday - MainPlayer.It.LuckyTime > 0)
@@ -128,7 +128,7 @@ public class LuckyUI : SqComponent
     {
         //返回游戏界面
         HideWindow();
-        LuckyUI.ShowWindowUI((int)UIWindow.GAMECONTROL);
+        LuckyUI.ShowWindowUI(UIWindow.GAMECONTROL);
     }
 
 

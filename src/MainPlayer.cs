@@ -284,7 +284,7 @@ public class MainPlayer : MonoBehaviour {
     {
         // Stores whole days since 1970-01-01 in local time. The fraction of the current day is
         // dropped, so comparing with today detects a date change.
-        System.TimeSpan sp = System.Convert.ToDateTime(System.DateTime.Now) - System.Convert.ToDateTime("1970-01-01 00:00:00");
+        System.TimeSpan sp = System.DateTime.Now - System.Convert.ToDateTime("1970-01-01 00:00:00");
         luckyTime = sp.Days;//local.TotalDays转换情况
         Log.AddText("存入的LukcyTime为" + luckyTime);
         SaveAcount();
@@ -381,16 +381,13 @@ public class MainPlayer : MonoBehaviour {
     }
     void FormateProp(string line)
     {
-        int t_value = 0;
         int id = 0;
         int count = 0;
         // Each line is "id,count". A line without a comma throws an index error. For a repeated id
         // only the first line is kept.
         string[] data = line.Split(',');
-        int.TryParse(data[0], out t_value);
-        id = t_value;
-        int.TryParse(data[1], out t_value);
-        count = t_value;
+        int.TryParse(data[0], out id);
+        int.TryParse(data[1], out count);
         if (!PropDic_.ContainsKey(id))
         {
             PropDic_.Add(id, count);
@@ -458,13 +455,13 @@ public class MainPlayer : MonoBehaviour {
             {
                 int.TryParse((string)temp[0], out t_tempValue);
                 // Any positive value means on, and an unparsable value means off.
-                isBgMusic_ = t_tempValue > 0 ? true : false;
+                isBgMusic_ = t_tempValue > 0;
             }
 
             if (temp.Count > 1)
             {
                 int.TryParse((string)temp[1], out t_tempValue);
-                isEffect_ = t_tempValue > 0 ? true : false;
+                isEffect_ = t_tempValue > 0;
             }
         }
         else

@@ -40,7 +40,7 @@ namespace com.obtevo
 			}
 			string uiName = uiStructValue.uiName;
 			int Level = uiStructValue.Level;
-			/// 设置UI层级
+			// 设置UI层级
 			foreach (KeyValuePair<string , UIRes> uiRes in UIDic_)	{
 				if(uiRes.Value.component!=null){
 					if(uiRes.Value.res.Level >= Level){
@@ -69,7 +69,7 @@ namespace com.obtevo
 			}else{
 				obj = UnityEngine.Object.Instantiate(Resources.Load(UIPrefabPath_+uiName)) as GameObject;
 				Debug.Log(obj.transform.position);
-				/// 设置UI 位置
+				// 设置UI 位置
 				obj.transform.position = new Vector3 (9, 1, 0);
 				obj.SetActive (true);
 				UIRes newRes = new UIRes ();
