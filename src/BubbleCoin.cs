@@ -20,7 +20,7 @@ public class BubbleCoin :  DuckObj
     public float Speed = 1;
 
     private float Velo = 1;
-    private float vole = 1;
+    private float flySpeed_ = 1;
 
     void Start()
     {
@@ -117,7 +117,7 @@ public class BubbleCoin :  DuckObj
         Vector3 dir = new Vector3(x, y, 0);
         dir.Normalize();
         // Moves at a fixed 1 unit per second toward the icon.
-        this.transform.Translate(dir * Time.deltaTime * vole);
+        this.transform.Translate(dir * Time.deltaTime * flySpeed_);
 
         Vector3 dir2 = this.transform.position - Coin_.transform.position;
         float dis = dir2.x * dir2.x + dir2.y * dir2.y;

@@ -35,7 +35,7 @@ public class BulletObj : MonoBehaviour {
 			transform.Translate (- V3_Direction_.normalized* speed_)
 				;
 		}
-		IsOutSide ();
+		DestroyIfOutside ();
 	}
 
 	void OnTriggerEnter(Collider other) {
@@ -51,7 +51,7 @@ public class BulletObj : MonoBehaviour {
 		V3_Direction_ = new Vector3(direction.x,direction.y,0);
 	}
 
-	void IsOutSide()
+	void DestroyIfOutside()
 	{
 		// X is only checked on the right edge.
 		if(this.transform.localPosition.x>1200||this.transform.localPosition.y>640||this.transform.localPosition.y<-640)

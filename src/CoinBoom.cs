@@ -15,7 +15,7 @@ public class CoinBoom : MonoBehaviour
     private float StartDistance_;
     private bool IsMax_;
     private float Distance_;
-    private float vole = 1.5f;
+    private float flySpeed_ = 1.5f;
     private float flytime;
 
     // Use this for initialization
@@ -75,7 +75,7 @@ public class CoinBoom : MonoBehaviour
         float yOffset = Coin_.transform.position.y - this.transform.position.y;
         Vector3 Dir = new Vector3(xOffset, yOffset, 0.0f);
         Dir.Normalize();
-        this.transform.Translate(Dir * Time.deltaTime * vole);
+        this.transform.Translate(Dir * Time.deltaTime * flySpeed_);
         Vector3 JuliV = this.transform.position - Coin_.transform.position;
         float JuliA = JuliV.x * JuliV.x + JuliV.y * JuliV.y;
 

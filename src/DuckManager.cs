@@ -15,13 +15,13 @@ public class DuckManager : MonoBehaviour
     void CreateDuck(int duckid,float scarevalue, float velo)
     {
         // Duck IDs are 1-based; prefab array indices are 0-based.
-        int duckId = duckid - 1;
-        if (duckId < 0)
+        int prefabIndex = duckid - 1;
+        if (prefabIndex < 0)
         {
             Debug.Log("没有该鸭子id。。。。。");
             return;
         }
-        DuckObj duckObj = Instantiate(DuckObj_[duckId]) as DuckObj;
+        DuckObj duckObj = Instantiate(DuckObj_[prefabIndex]) as DuckObj;
         // Random.Range with ints excludes the upper bound, so paths 1 to Count are chosen.
         int pathCount = Global.path.Count() + 1;
         int pathNum = Random.Range(1, pathCount);

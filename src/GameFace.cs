@@ -48,13 +48,13 @@ public class GameFace : SqComponent
         Debug.Log("Gameface OnApplicationFocus  " + isPause + "  " + isFocus + "  " + focus + "   " + MainPlayer.It.IsGameOver);
         isFocus = focus;
         // On focus gain outside a pause and mid-game, the menu is moved to the centre and then
-        // pushed back up by temp.
+        // pushed back up by PushMenuUp.
         if (!isPause && focus && !MainPlayer.It.IsGameOver)
         {
             Debug.Log("Gameface OnApplicationFocus  resume");
             Debug.Log("Gameface" + this.transform.localPosition.x + "  " + this.transform.localPosition.y);
             this.transform.localPosition = new Vector3(0.0f,0.0f,0.0f);
-            StartCoroutine("temp");
+            StartCoroutine("PushMenuUp");
         }
     }
 
@@ -62,7 +62,7 @@ public class GameFace : SqComponent
     /// Waits a frame, then moves the menu to 640 up, sets it again after 0.6 s, and hides the start
     /// button meanwhile.
     /// </summary>
-    IEnumerator temp()
+    IEnumerator PushMenuUp()
     {
         yield return new WaitForEndOfFrame();
         startBtn.SetActive(false);

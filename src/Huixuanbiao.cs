@@ -12,7 +12,7 @@ public class Huixuanbiao : MonoBehaviour {
 	float StartDistance_;							//回旋镖的初始高度
 	float Velocity_ = 620f;
 	bool IsMax_ = false;
-	bool IsForword_ = true;
+	bool IsForward_ = true;
 	float BackVelocity = 2f;
 	
 	float Distance_;     
@@ -41,7 +41,7 @@ public class Huixuanbiao : MonoBehaviour {
 	{
 		dtime += Time.deltaTime;
 		
-		if (IsForword_) {
+		if (IsForward_) {
 			{
 				float x = this.transform.localPosition.x + Velocity_ * Time.deltaTime;
 				
@@ -63,7 +63,7 @@ public class Huixuanbiao : MonoBehaviour {
 				this.transform.localPosition = new Vector3 (x, y, 0);
 				// Past x 1100 it stops arcing and heads back toward the role.
 				if(this.transform.localPosition.x>=1100){
-					IsForword_=false;
+					IsForward_=false;
 					Debug.Log("前一段时间："+dtime);
 				}
 			}

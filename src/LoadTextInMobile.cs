@@ -156,15 +156,15 @@ public class LoadTextInMobile {
 		// External resources referenced by the document are not fetched while loading.
 		xmldoc.XmlResolver = null;
 		xmldoc.Load(UnityEngine.Application.persistentDataPath +"//"+ filename);
-		XmlNode PathNodeList = xmldoc.SelectSingleNode("UpdateFile").SelectSingleNode("ResPath");
+		XmlNode resPathNode = xmldoc.SelectSingleNode("UpdateFile").SelectSingleNode("ResPath");
 		// ResSize drives the loop, so a missing pathN or versionN attribute throws.
-		int Reslenght = int.Parse(PathNodeList.Attributes["ResSize"].Value);
-		for(int i =0 ;i< Reslenght ;i++)
+		int resLength = int.Parse(resPathNode.Attributes["ResSize"].Value);
+		for(int i =0 ;i< resLength ;i++)
 		{
-			string path = (PathNodeList.Attributes["path"+i.ToString()].Value);
-			int vesion =int.Parse ( PathNodeList.Attributes["version"+i.ToString()].Value);
+			string path = (resPathNode.Attributes["path"+i.ToString()].Value);
+			int version =int.Parse ( resPathNode.Attributes["version"+i.ToString()].Value);
 			// If a path appears twice, the later version wins.
-			fileVersions[path] = vesion;
+			fileVersions[path] = version;
 		}			
 		
 		return fileVersions;

@@ -36,8 +36,8 @@ public class MainPlayer : MonoBehaviour {
         // Reads items, then settings, then the account. An empty account file writes defaults,
         // including 1000 starting money.
         ReadProp();
-        ReadSettingData_Invalidate();
-        ReadAcount();
+        ReadSettingData();
+        ReadAccount();
         WeaponType = Def.WeaponMain;
         IsGameOver = false;
         IsZhua_ = false;
@@ -129,7 +129,7 @@ public class MainPlayer : MonoBehaviour {
         set
         {
             nickname_ = value;
-            SaveAcount();
+            SaveAccount();
         }
     }
 
@@ -153,7 +153,7 @@ public class MainPlayer : MonoBehaviour {
         if (mon < 0 && (money + mon) < 0)
             return false;
         money += mon;
-        SaveAcount();
+        SaveAccount();
         return true;
     }
     /// <summary>
@@ -166,14 +166,14 @@ public class MainPlayer : MonoBehaviour {
         {
             maxday_ = MainPlayer.It.CurLevel;
             maxfeather_ = MainPlayer.It.DeadDuckCount;
-            SaveAcount();
+            SaveAccount();
             return true;
         }
         else if (day == maxday_ && feather > maxfeather_)
         {
             maxday_ = MainPlayer.It.CurLevel;
             maxfeather_ = MainPlayer.It.DeadDuckCount;
-            SaveAcount();
+            SaveAccount();
             return true;
         }
         return false;
@@ -186,13 +186,13 @@ public class MainPlayer : MonoBehaviour {
         if (level <= mainweaponlevel || level > Def.MaxMainWeaponLevel)
             return;
         mainweaponlevel = level;
-        SaveAcount();
+        SaveAccount();
     }
     //保存账户
-    void SaveAcount()
+    void SaveAccount()
     {
         // Order is the file format: money, weapon level, luckyTime, today's draws, max level, max
-        // kills, first-game flag, nickname. ReadAcount reads by these indices.
+        // kills, first-game flag, nickname. ReadAccount reads by these indices.
         ArrayList temp = new ArrayList();//定义一个可随意增加不同类型的数据的容器
         temp.Add(money.ToString());
         temp.Add(mainweaponlevel.ToString());
@@ -205,7 +205,7 @@ public class MainPlayer : MonoBehaviour {
         LoadTextInMobile.CreateFile("AcountData.txt", (string[])temp.ToArray(typeof(string))); //开始运行创建文件                                                                                                               
     }
 
-    void ReadAcount()
+    void ReadAccount()
     {  
         int t_tempValue = 0;
         ArrayList temp = LoadTextInMobile.LoadFile("AcountData.txt");
@@ -276,7 +276,7 @@ public class MainPlayer : MonoBehaviour {
             maxfeather_ = 0;
             isfirst_ = 1;
             nickname_ = string.Empty;
-            SaveAcount();
+            SaveAccount();
 
         }
     }
@@ -287,7 +287,7 @@ public class MainPlayer : MonoBehaviour {
         System.TimeSpan sp = System.DateTime.Now - System.Convert.ToDateTime("1970-01-01 00:00:00");
         luckyTime = sp.Days;//local.TotalDays转换情况
         Log.AddText("存入的LukcyTime为" + luckyTime);
-        SaveAcount();
+        SaveAccount();
     }
     public void AddTodayLuckyTimer()
     {
@@ -295,12 +295,12 @@ public class MainPlayer : MonoBehaviour {
         if (todayLuckyTimer < Def.LuckyDayTimer)
             todayLuckyTimer++;
 
-        SaveAcount();
+        SaveAccount();
     }
     public void ResetLuckyTimer()
     {
         todayLuckyTimer = 0;
-        SaveAcount();
+        SaveAccount();
     }
    #region 道具相关
     private Dictionary<int, int> PropDic_ = new Dictionary<int, int>();
@@ -366,7 +366,7 @@ public class MainPlayer : MonoBehaviour {
             foreach (string content in temp)
             {
                 Log.AddText("Data ==== " + content);
-                FormateProp(content);
+                ParseProp(content);
             }
             Log.AddText("读取道具"); 
         }
@@ -379,7 +379,7 @@ public class MainPlayer : MonoBehaviour {
             SaveProp();
         }
     }
-    void FormateProp(string line)
+    void ParseProp(string line)
     {
         int id = 0;
         int count = 0;
@@ -420,7 +420,7 @@ public class MainPlayer : MonoBehaviour {
         set
         {
             isBgMusic_ = value;
-            SaveSettingData_Invalidate();
+            SaveSettingData();
         }
     }
     public bool isEffectOn
@@ -432,7 +432,7 @@ public class MainPlayer : MonoBehaviour {
         set
         {
             isEffect_ = value;
-            SaveSettingData_Invalidate();
+            SaveSettingData();
         }
     }
 
@@ -441,7 +441,7 @@ public class MainPlayer : MonoBehaviour {
         AudioManage.SetBgSound(isbgmusic);
         AudioManage.SetEffectSound(iseffect);
     }
-    private void ReadSettingData_Invalidate()
+    private void ReadSettingData()
     {
         // Settings are only loaded on Android. Other platforms keep the defaults of on, though the
         // setters still write the file.
@@ -468,12 +468,12 @@ public class MainPlayer : MonoBehaviour {
         {
             isBgMusic_ = true;
             isEffect_ = true;
-            SaveSettingData_Invalidate();
+            SaveSettingData();
         }     
 
     }
 
-    private void SaveSettingData_Invalidate()
+    private void SaveSettingData()
     {
         ArrayList temp = new ArrayList();
         temp.Add(isBgMusic_ ? "1" : "0");

@@ -48,13 +48,13 @@ public class ObstracleMg : MonoBehaviour
         {
             return;
         }
-        ObstacleObj G1 = Instantiate(obstacleObj_[id]) as ObstacleObj;
-        G1.transform.parent = ObsParent_.transform;
-        G1.transform.localScale = new Vector3(1, 1, 1);
-        G1.gameObject.SetActive(true);
+        ObstacleObj obstacle = Instantiate(obstacleObj_[id]) as ObstacleObj;
+        obstacle.transform.parent = ObsParent_.transform;
+        obstacle.transform.localScale = new Vector3(1, 1, 1);
+        obstacle.gameObject.SetActive(true);
         // The 1-based ID is restored before SetID looks up the reference table.
         id++;
-        G1.SetID(id, addlife);
+        obstacle.SetID(id, addlife);
     }
 
 }

@@ -17,9 +17,9 @@ public class OverlayControl : MonoBehaviour
 	}
 
     //轮盘旋转动画
-    public void DoHide(int index)
+    public void DoHide(int count)
     {
-        for(int i = 0; i < index; i++)
+        for(int i = 0; i < count; i++)
         {
             if(null != overlayGroup_[i])
             {

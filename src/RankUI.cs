@@ -10,7 +10,7 @@ using com.obtevo;
 /// </summary>
 public class RankUI : SqComponent
 {
-    private List<PlayerReference> playList;   //玩家情况列表
+    private List<PlayerReference> playerList;   //玩家情况列表
 
     public RankItem rankItemObj_;       //RankItem对象
     public GameObject rankParent_;      //父对象
@@ -43,7 +43,7 @@ public class RankUI : SqComponent
 
         if(null != players)
         {
-            playList = players.playerArr;
+            playerList = players.playerArr;
         }
         else
         {
@@ -51,12 +51,12 @@ public class RankUI : SqComponent
             ShowMessage.instance_.replayTween();
         }
 
-        if(null != playList)
+        if(null != playerList)
         {
-            Debug.Log(playList.Count + "玩家人数");
+            Debug.Log(playerList.Count + "玩家人数");
 
             //创建排行榜对象
-            foreach (var item in playList)
+            foreach (var item in playerList)
             {
                 RankItem rankItem = GameObject.Instantiate(rankItemObj_) as RankItem;
 

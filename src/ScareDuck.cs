@@ -10,7 +10,7 @@ public class ScareDuck : MonoBehaviour
     public BoxCollider BoxCollider_;
     public BoxCollider BoxCollider2_;
 
-    private bool IsScard;
+    private bool IsScared_;
     private bool IsDead_;
 
     // Use this for initialization
@@ -103,10 +103,10 @@ public class ScareDuck : MonoBehaviour
         }
 
         // The scare zone adds 1 to fly speed only on the first bullet it sees.
-        if (other.tag == Def.TagBullet && tag == Def.TagDuckScare && !IsScard)
+        if (other.tag == Def.TagBullet && tag == Def.TagDuckScare && !IsScared_)
         {
             NormalDuck_.F_FlySpeed_ += 1;
-            IsScard = true;
+            IsScared_ = true;
             Debug.Log("加速");
         }
     }

@@ -15,7 +15,7 @@ public class SnakeObj : ObstacleObj
     private float moveTime_;
     private bool hasmove = false;   //是否已经移动到最后一级台阶
 
-    private float moveuovelo = 2f;  //向上攀爬速度
+    private float moveUpVelo = 2f;  //向上攀爬速度
 
     public UISprite SprSnake_;	
     public UISpriteAnimation AnimSnake_;	
@@ -106,7 +106,7 @@ public class SnakeObj : ObstacleObj
     void MoveUp()
     {
         //训练向上爬速度
-        float velo = moveuovelo * Time.deltaTime;
+        float velo = moveUpVelo * Time.deltaTime;
 
         if (state_ == 0f)
         {
