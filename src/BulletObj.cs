@@ -32,8 +32,7 @@ public class BulletObj : MonoBehaviour {
 		if (B_IsMove_) {
 			this.child_.Rotate (0, 0, -Time.deltaTime * 400);
 			// Moves opposite to the stored direction, in the object's own space.
-			transform.Translate (- V3_Direction_.normalized* speed_)
-				;
+			transform.Translate (- V3_Direction_.normalized* speed_);
 		}
 		DestroyIfOutside ();
 	}

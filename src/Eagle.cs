@@ -83,7 +83,7 @@ public class Eagle : ObstacleObj
             }
         }
 
-        if ((Yingzi_.transform.localPosition.x < 600) && !MainPlayer.It.IsZhua_)
+        if ((Yingzi_.localPosition.x < 600) && !MainPlayer.It.IsZhua_)
         {
             MainPlayer.It.IsZhua_ = true;
         }

@@ -43,7 +43,6 @@ public class GameInput : MonoBehaviour
 
         return instance_;
     }
-    static Dictionary<string, int> ck;
     void Update()
     {
         TouchInput();

@@ -24,8 +24,6 @@ public class LuckyUI : SqComponent
     public UIButton luckyButton;
 
 
-    List<PlayerPrefs> playerArr;
-
     public static LuckyUI instance_ = null;
     private void Awake()
     {

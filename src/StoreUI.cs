@@ -112,7 +112,6 @@ public class StoreUI : SqComponent {
 			MainGood_.gameObject.SetActive (true);
 			MainGood_.gameObject.transform.parent = good_parent_.transform;
 			MainGood_.transform.localScale = new Vector3 (1, 1, 1);
-			MainGood_.gameObject.SetActive (true);
 			MainGood_.InitGoodInfo ("斧头 Lv Up", goodArr [MainPlayer.It.MainWeaponLevel-1].Price, goodArr [MainPlayer.It.MainWeaponLevel-1].Describe, goodArr [MainPlayer.It.MainWeaponLevel-1].Content, "wuqitubiao_01", 1, 1);
 		}
 		//生成所有Good的方法，对应不同商品
@@ -124,7 +123,6 @@ public class StoreUI : SqComponent {
 			
 			go.gameObject.transform.parent = good_parent_.transform;
 			go.transform.localScale = new Vector3 (1, 1, 1);
-			go.gameObject.SetActive (true);
 			go.InitGoodInfo (goodArr [i].Name, goodArr [i].Price, goodArr [i].Describe, goodArr [i].Content, goodArr [i].IconPath, goodArr [i].Num, goodArr [i].ItemType);
 		}
 
