@@ -18,7 +18,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J1_BootOpensTheMenuWithTheNewAccount()
+    public void BootOpensTheMenuWithTheNewAccount()
     {
         Driver.Boot();
 
@@ -30,7 +30,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J2_MenuWindowsReturnAndQuit()
+    public void MenuWindowsReturnAndQuit()
     {
         Driver.Boot();
 
@@ -56,7 +56,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J3_StoreSellsGoodsForCoinsAndCoinPacksOnlyWhenPaid()
+    public void StoreSellsGoodsForCoinsAndCoinPacksOnlyWhenPaid()
     {
         Driver.Boot();
 
@@ -85,7 +85,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J4_LuckySpinGrantsItsPrize()
+    public void LuckySpinGrantsItsPrize()
     {
         Driver.Boot();
         Driver.Do("click Lucky");
@@ -109,7 +109,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J5_SettingsTogglePersists()
+    public void SettingsTogglePersists()
     {
         Driver.Boot();
         Driver.Do("click Set", "click Music");
@@ -123,7 +123,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J6_RankListsTheServersPlayersInOrder()
+    public void RankListsTheServersPlayersInOrder()
     {
         Driver.Boot(null, server_.Url);
         Driver.Do("click Rank", "wait 0.2");
@@ -135,7 +135,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J7_GamePlayedToItsResultsSavesTheBest()
+    public void GamePlayedToItsResultsSavesTheBest()
     {
         Driver.Boot();
         Driver.Do("click Start", "wait 1", "tap 700 450", "drag -200");
@@ -156,7 +156,7 @@ public class JobTests : IClassFixture<RankServer>
     }
 
     [Fact]
-    public void J8_LibraryCalls()
+    public void LibraryCalls()
     {
         Driver.Boot();
 
