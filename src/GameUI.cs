@@ -75,7 +75,7 @@ public class GameUI : MonoBehaviour
             dayLabel_.text = "第" + MainPlayer.It.CurLevel + "天";
             tipsLabel_.text = pass.Tips[Random.Range(0, pass.Tips.Length)];
             showIcon_.SelectIcon(level - 1);
-            AudioManage.PlayBgMusic((AudioManage.MusicType)(1 + (MainPlayer.It.CurLevel - 1) % 3));
+            AudioManage.PlayBgMusic(AudioManage.MusicType.game_music_1 + (MainPlayer.It.CurLevel - 1) % 3);
             weaponObj_.SetBulletCount(pass.MainShootCount);
             weaponObj_.PropUI_.SetFutouText(pass.MainShootCount);
 

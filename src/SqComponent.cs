@@ -13,7 +13,7 @@ public abstract class SqComponent : MonoBehaviour{
     /// <summary>
     /// Static, so every window shares this one value and the last SetWindowID call wins.
     /// </summary>
-    private static int windowId_ = -1;
+    private static int windowId_ = Def.INVALID;
 
     public void SetWindowID(int id){
         windowId_ = id;
